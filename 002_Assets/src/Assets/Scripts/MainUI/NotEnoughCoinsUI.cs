@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NotEnoughCoinsUI : MonoBehaviour {
+
+    public void openShopUI()
+    {
+        UIManager.Instance.closeNotEnoughCoinsUI();
+        AudioMng.Instance.playClipOnceEffect(GameDeclare.EAudioClip.e_clickBtn);
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class StartLogScreen : MonoBehaviour
+{
+    public GameObject m_CanvasForLogScreenGo;
+
+	void Start ()
+    {
+        
+    }
+	
+	void Update ()
+    {
+
+    }
+}
