@@ -258,6 +258,7 @@ namespace ClientTcp {
                 m_clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             }
 
+            m_clientSocket.SendBufferSize = 64 * 1024;   // 固定发送缓冲区（Linux会自动增长到超过cm_maxSocketSendBuferSize）
             m_threadForConnect = new Thread(callback_connect);
             m_threadForConnect.IsBackground = true;
             m_threadForConnect.Start();
