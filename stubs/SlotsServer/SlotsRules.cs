@@ -262,7 +262,7 @@ namespace SlotsServer
                 p.m_energy = 0;
                 p.m_gameState = EGameState.e_none_gs;
                 pr.m_wheelGameCoin = prize;
-                pr.m_coinChange = prize;
+                pr.m_coinChange = prize - r.m_pourCoin;
                 finishPull(p, pr, res, 0);
                 return;
             }
@@ -316,8 +316,9 @@ namespace SlotsServer
                 round.m_mul += sm_symbolPay[(int)first] * (count - 2);
             }
             pr.m_roundResult = round;
-            pr.m_coinChange = bet * round.m_mul;
-            p.m_info.m_coin += pr.m_coinChange;
+            // the client shows m_coinChange + m_pourCoin as the win
+            pr.m_coinChange = bet * round.m_mul - r.m_pourCoin;
+            p.m_info.m_coin += bet * round.m_mul;
 
             if (free)
             {

@@ -282,7 +282,7 @@ public class ClientSample : MonoBehaviour
         }
 
         SlotsProto.LaohujiPlayerPullRodReq req = new SlotsProto.LaohujiPlayerPullRodReq();
-        req.m_pourCoin = GameController.Instance.getCurrentPullCount();
+        req.m_pourCoin = (long)GameController.Instance.getCurrentPullCount();
 
         GameClient.Instance.sendMsgObj(req, (short)req.m_typeID);
     }

@@ -62,7 +62,7 @@ public class AudioMng : MonoBehaviour
 
     public void toggleMainAudio(GameDeclare.ESoundState state)
     {
-        if (state == GameDeclare.ESoundState.e_on)
+        if (state == GameDeclare.ESoundState.e_open)
         {
             m_mainAudioSource.enabled = true;
             m_mainAudioSource.Play();
@@ -76,7 +76,7 @@ public class AudioMng : MonoBehaviour
 
     public void toggleEffectAudio(GameDeclare.ESoundState state)
     {
-        if (state == GameDeclare.ESoundState.e_on)
+        if (state == GameDeclare.ESoundState.e_open)
             m_isUseEffectAudio = true;
         else
         {

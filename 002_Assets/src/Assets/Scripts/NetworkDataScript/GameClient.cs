@@ -831,6 +831,8 @@ public class GameClient : DmClientByteStreamBase
     {
         GameGlobal.att_loginSerIp = "game.example";
         GameGlobal.att_loginSerPort = 8800;
+        string serverSetting = System.Environment.GetEnvironmentVariable("SLOTS_SERVER");   // 服务器地址设置（host:port），未设置时用上面的地址
+        if (!string.IsNullOrEmpty(serverSetting)) { GameGlobal.att_loginSerIp = serverSetting.Split(':')[0]; GameGlobal.att_loginSerPort = int.Parse(serverSetting.Split(':')[1]); }
         startClient(GameGlobal.att_loginSerIp, GameGlobal.att_loginSerPort);
 
         if (ClientSample.Instance != null)

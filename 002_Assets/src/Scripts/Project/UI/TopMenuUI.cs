@@ -69,7 +69,7 @@ public class TopMenuUI : MonoBehaviour
     /// </summary>
     private void reqBackToMainUI()
     {
-        if (GameGlobal.att_gameState == SlotsProto.EGameState.e_normal_gs)
+        if (GameGlobal.att_gameState == SlotsProto.EGameState.e_none_gs)
         {
             ClientSample.Instance.leaveGameFunc();
         }

@@ -824,7 +824,7 @@ public class UIManager : MonoBehaviour
     void Start()
     {
         m_tempIPTestInput.text = GameGlobal.att_loginSerIp;
-        if (PlayerData.GetMusicSetting() == EOnOff.e_on)
+        if (PlayerData.GetMusicSetting() == ESoundState.e_open)
         {
             AudioMng.Instance.playClipLoopBgm(EAudioClip.e_mainBg, 0f);
         }

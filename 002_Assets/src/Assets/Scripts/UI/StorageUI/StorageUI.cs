@@ -56,7 +56,7 @@ public class StorageUI : MonoBehaviour
     /// </summary>
     public Sprite getSpritesByType(ELaoHuJiElementType type)
     {
-        if (type == ELaoHuJiElementType.e_Null)
+        if (type == ELaoHuJiElementType.e_none_oet)
         {
             DebugLog.LogWarning("元素类型为空");
             return null;
