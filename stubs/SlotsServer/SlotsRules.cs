@@ -56,7 +56,7 @@ namespace SlotsServer
             public ELaoHuJiElementType m_type;
             public string m_cn, m_en;
             public int m_unlockLevel, m_compExp, m_price, m_fire;
-            public int[] m_needs = new int[0];   // pairs: element type, count
+            public int[] m_needs = new int[0];   // pairs: element type, count (composed goods are types 1..4: the client indexes them by type - 1)
         }
 
         public const int cm_startCoin = 10000;
@@ -79,10 +79,10 @@ namespace SlotsServer
             new ElementCfg { m_type = ELaoHuJiElementType.e_milk_oet, m_cn = "牛奶", m_en = "Milk", m_unlockLevel = 1, m_price = 30 },
             new ElementCfg { m_type = ELaoHuJiElementType.e_sugar_oet, m_cn = "糖", m_en = "Sugar", m_unlockLevel = 1, m_price = 30 },
             new ElementCfg { m_type = ELaoHuJiElementType.e_fruit_oet, m_cn = "水果", m_en = "Fruit", m_unlockLevel = 1, m_price = 40 },
-            new ElementCfg { m_type = ELaoHuJiElementType.e_bread_oet, m_cn = "面包", m_en = "Bread", m_unlockLevel = 1, m_compExp = 20, m_price = 150, m_fire = 1, m_needs = new[] { 1, 2, 2, 1 } },
-            new ElementCfg { m_type = ELaoHuJiElementType.e_cake_oet, m_cn = "蛋糕", m_en = "Cake", m_unlockLevel = 2, m_compExp = 40, m_price = 400, m_fire = 2, m_needs = new[] { 1, 1, 2, 2, 3, 1, 4, 1 } },
-            new ElementCfg { m_type = ELaoHuJiElementType.e_pie_oet, m_cn = "派", m_en = "Pie", m_unlockLevel = 3, m_compExp = 50, m_price = 500, m_fire = 2, m_needs = new[] { 1, 2, 5, 2 } },
-            new ElementCfg { m_type = ELaoHuJiElementType.e_icecream_oet, m_cn = "冰淇淋", m_en = "Ice cream", m_unlockLevel = 4, m_compExp = 60, m_price = 600, m_fire = 3, m_needs = new[] { 3, 2, 4, 1, 5, 1 } },
+            new ElementCfg { m_type = ELaoHuJiElementType.e_bread_oet, m_cn = "面包", m_en = "Bread", m_unlockLevel = 1, m_compExp = 20, m_price = 150, m_fire = 1, m_needs = new[] { 5, 2, 6, 1 } },
+            new ElementCfg { m_type = ELaoHuJiElementType.e_cake_oet, m_cn = "蛋糕", m_en = "Cake", m_unlockLevel = 2, m_compExp = 40, m_price = 400, m_fire = 2, m_needs = new[] { 5, 1, 6, 2, 7, 1, 8, 1 } },
+            new ElementCfg { m_type = ELaoHuJiElementType.e_pie_oet, m_cn = "派", m_en = "Pie", m_unlockLevel = 3, m_compExp = 50, m_price = 500, m_fire = 2, m_needs = new[] { 5, 2, 9, 2 } },
+            new ElementCfg { m_type = ELaoHuJiElementType.e_icecream_oet, m_cn = "冰淇淋", m_en = "Ice cream", m_unlockLevel = 4, m_compExp = 60, m_price = 600, m_fire = 3, m_needs = new[] { 7, 2, 8, 1, 9, 1 } },
         };
 
         private readonly ServerSettings m_settings;
@@ -340,7 +340,8 @@ namespace SlotsServer
             // one basic element may be collected a spin
             if (m_random.Next(100) < 40)
             {
-                ElementCfg basic = sm_elements[m_random.Next(5)];
+                ElementCfg[] basics = sm_elements.Where(e => e.m_needs.Length == 0).ToArray();
+                ElementCfg basic = basics[m_random.Next(basics.Length)];
                 int n = 1 + m_random.Next(2);
                 addElement(p, basic.m_type, n);
                 pr.m_collectElementList.Add(new ElementAndCountSt { m_elementType = basic.m_type, m_count = n });

@@ -84,23 +84,23 @@ namespace SlotsProto
         [ProtoEnum(Name = @"e_none_oet")]
         e_none_oet = 0,
         [ProtoEnum(Name = @"e_flour_oet")]
-        e_flour_oet = 1,
+        e_flour_oet = 5,
         [ProtoEnum(Name = @"e_egg_oet")]
-        e_egg_oet = 2,
+        e_egg_oet = 6,
         [ProtoEnum(Name = @"e_milk_oet")]
-        e_milk_oet = 3,
+        e_milk_oet = 7,
         [ProtoEnum(Name = @"e_sugar_oet")]
-        e_sugar_oet = 4,
+        e_sugar_oet = 8,
         [ProtoEnum(Name = @"e_fruit_oet")]
-        e_fruit_oet = 5,
+        e_fruit_oet = 9,
         [ProtoEnum(Name = @"e_bread_oet")]
-        e_bread_oet = 6,
+        e_bread_oet = 1,
         [ProtoEnum(Name = @"e_cake_oet")]
-        e_cake_oet = 7,
+        e_cake_oet = 2,
         [ProtoEnum(Name = @"e_pie_oet")]
-        e_pie_oet = 8,
+        e_pie_oet = 3,
         [ProtoEnum(Name = @"e_icecream_oet")]
-        e_icecream_oet = 9
+        e_icecream_oet = 4
     }
 
     [ProtoContract(Name = @"ELaoHuJiWheelStyle")]
