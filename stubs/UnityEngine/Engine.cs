@@ -28,10 +28,7 @@ namespace UnityEngine
 
         // ------------------------------------------------------------------ host side
         /// <summary>every root GameObject of the scene (prefabs left out)</summary>
-        public static List<GameObject> Roots()
-        {
-            return s_roots.FindAll(go => !go.isPrefab && !go.m_destroyed);
-        }
+        public static List<GameObject> Roots() { return roots(); }
 
         /// <summary>a GameObject kept out of the scene: it and its children get no calls until instantiated</summary>
         public static GameObject CreatePrefab(string name, params Type[] components)
@@ -128,7 +125,7 @@ namespace UnityEngine
         // ------------------------------------------------------------------ scene bookkeeping
         internal static void addRoot(GameObject go) { if (!s_roots.Contains(go)) s_roots.Add(go); }
         internal static void removeRoot(GameObject go) { s_roots.Remove(go); }
-        internal static List<GameObject> roots() { return s_roots.FindAll(go => !go.m_destroyed); }
+        internal static List<GameObject> roots() { return s_roots.FindAll(go => !go.isPrefab && !go.m_destroyed); }
         internal static void register(MonoBehaviour mb) { s_behaviours.Add(mb); }
         internal static void unregister(MonoBehaviour mb) { s_behaviours.Remove(mb); }
 
@@ -220,12 +217,11 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void stopCoroutines(MonoBehaviour owner, IEnumerator routine, bool invokesOnly = false)
+        internal static void stopCoroutines(MonoBehaviour owner, IEnumerator routine)
         {
             foreach (Coroutine c in s_coroutines.ToArray())
             {
                 if (c.m_owner != owner || (routine != null && c.m_routine != routine)) continue;
-                if (invokesOnly && !c.m_isInvoke) continue;
                 c.stop();
             }
         }
@@ -251,7 +247,6 @@ namespace UnityEngine
             }
             c.m_endOfFrame = current is WaitForEndOfFrame;
             c.m_waitUntil = current is WaitForSeconds w ? Time.s_time + w.m_seconds : 0f;
-            c.m_waitRealUntil = current is WaitForSecondsRealtime wr ? Time.realtimeSinceStartup + wr.m_seconds : 0f;
             c.m_waitYield = current as CustomYieldInstruction;
             c.m_waitChild = current as Coroutine;
             if (current is IEnumerator nested)
@@ -283,21 +278,9 @@ namespace UnityEngine
                 }
                 else if (!endOfFrame && c.m_lastStepFrame == Time.s_frameCount) continue;
                 if (c.m_waitUntil > Time.s_time) continue;
-                if (c.m_waitRealUntil > Time.realtimeSinceStartup) continue;
                 if (c.m_waitYield != null && c.m_waitYield.keepWaiting) continue;
                 stepCoroutine(c);
             }
-        }
-
-        internal static IEnumerator invokeLater(MonoBehaviour mb, string methodName, float time, float repeatRate)
-        {
-            yield return new WaitForSeconds(time);
-            MethodInfo mi = findMethod(mb.GetType(), methodName);
-            do
-            {
-                mi.Invoke(mb, null);
-                if (repeatRate >= 0) yield return new WaitForSeconds(repeatRate);
-            } while (repeatRate >= 0);
         }
 
         // ------------------------------------------------------------------ Instantiate
@@ -351,10 +334,8 @@ namespace UnityEngine
         internal MonoBehaviour m_owner;
         internal IEnumerator m_routine;
         internal bool m_done;
-        internal bool m_isInvoke;
         internal bool m_endOfFrame;
         internal float m_waitUntil;
-        internal float m_waitRealUntil;
         internal CustomYieldInstruction m_waitYield;
         internal Coroutine m_waitChild;
         internal Coroutine m_parent;
@@ -370,7 +351,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -378,28 +358,6 @@ namespace UnityEngine
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public virtual void Reset() { }
-    }
-
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        internal readonly float m_seconds;
-        private readonly float m_until;
-        public WaitForSecondsRealtime(float time) { m_seconds = time; m_until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_until; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-        public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting { get { return !m_predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> m_predicate;
-        public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
-        public override bool keepWaiting { get { return m_predicate(); } }
     }
 
     public static class Time

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: blank placeholder art and sound (Texture2D, Sprite, Material,
 // AudioClip with a length), renderers, an AudioSource that "plays" for the clip's length and an
 // Animator that remembers what it was told to play.
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -36,33 +35,21 @@ namespace UnityEngine
     public class Material : Object
     {
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
-        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
         public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
-        public Vector2 mainTextureOffset { get; set; }
-        public void SetColor(string propertyName, Color c) { color = c; }
     }
 
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
         public Material material { get; set; }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public int sortingOrder { get; set; }
     }
 
     public class MeshRenderer : Renderer { }
 
-    public enum SpriteDrawMode { Simple = 0, Sliced = 1, Tiled = 2 }
-
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
         public Vector2 size { get; set; } = Vector2.one;
-        public SpriteDrawMode drawMode { get; set; }
-        public bool flipX { get; set; }
     }
 
     public class AudioClip : Object
@@ -85,9 +72,6 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
 
         public bool isPlaying
@@ -99,48 +83,15 @@ namespace UnityEngine
             }
         }
 
-        public float time { get { return isPlaying ? Time.time - m_playStart : 0f; } }
-
         public void Play() { if (isActiveAndEnabled) m_playStart = Time.time; }
-        public void Play(ulong delay) { Play(); }
         public void Stop() { m_playStart = -1f; }
-        public void Pause() { m_playStart = -1f; }
-        public void PlayOneShot(AudioClip c) { if (clip == null) clip = c; Play(); }
     }
 
-    public struct AnimatorStateInfo
-    {
-        private readonly string m_name;
-        internal AnimatorStateInfo(string name, float normalizedTime) { m_name = name; this.normalizedTime = normalizedTime; }
-        public float normalizedTime { get; private set; }
-        public bool IsName(string name) { return m_name == name; }
-    }
-
-    /// <summary>no animation runs; the state it was told to play and its parameters are kept</summary>
+    /// <summary>no animation runs; the state it was told to play is kept</summary>
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
-        private string m_state = "";
-        private float m_stateStart;
+        public string att_state { get; private set; } = "";
 
-        public float speed { get; set; } = 1f;
-
-        public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            m_state = stateName;
-            m_stateStart = Time.time;
-        }
-
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(m_state, Time.time - m_stateStart); }
-        public void SetTrigger(string name) { m_params[name] = true; }
-        public void ResetTrigger(string name) { m_params.Remove(name); }
-        public void SetBool(string name, bool value) { m_params[name] = value; }
-        public bool GetBool(string name) { return m_params.TryGetValue(name, out object v) && (bool)v; }
-        public void SetInteger(string name, int value) { m_params[name] = value; }
-        public int GetInteger(string name) { return m_params.TryGetValue(name, out object v) ? (int)v : 0; }
-        public void SetFloat(string name, float value) { m_params[name] = value; }
-        public float GetFloat(string name) { return m_params.TryGetValue(name, out object v) ? (float)v : 0f; }
+        public void Play(string stateName, int layer, float normalizedTime) { att_state = stateName; }
     }
 }

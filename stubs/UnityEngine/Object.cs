@@ -52,8 +52,6 @@ namespace UnityEngine
             else obj.m_destroyed = true;
         }
 
-        public static void DontDestroyOnLoad(Object target) { }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent); }
@@ -77,12 +75,6 @@ namespace UnityEngine
                 return clone.m_components[index];
             }
             throw new ArgumentException("cannot instantiate " + original.GetType().Name);
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] all = FindObjectsOfType<T>();
-            return all.Length > 0 ? all[0] : null;
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object
@@ -230,28 +222,6 @@ namespace UnityEngine
             }
             return res.ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                T c = t.m_gameObject.GetComponent<T>();
-                if (c != null && !(c is Object o && o == null)) return c;
-            }
-            return default(T);
-        }
-
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject root in Engine.roots())
-            {
-                if (root.isPrefab) continue;
-                foreach (GameObject go in root.subtree())
-                {
-                    if (go.activeInHierarchy && (go.name == name || go.transform.path() == name.TrimStart('/'))) return go;
-                }
-            }
-            return null;
-        }
 
         /// <summary>this object and all its children, depth first</summary>
         internal IEnumerable<GameObject> subtree()
@@ -358,7 +328,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
 
         internal virtual void destroyNow()
         {
@@ -416,22 +385,9 @@ namespace UnityEngine
             return Engine.startCoroutine(this, routine);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo mi = Engine.findMethod(GetType(), methodName);
-            return StartCoroutine((IEnumerator)mi.Invoke(this, null));
-        }
-
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stop(); }
         public void StopCoroutine(IEnumerator routine) { Engine.stopCoroutines(this, routine); }
         public void StopAllCoroutines() { Engine.stopCoroutines(this, null); }
-
-        public void Invoke(string methodName, float time) { markInvoke(StartCoroutine(Engine.invokeLater(this, methodName, time, -1f))); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { markInvoke(StartCoroutine(Engine.invokeLater(this, methodName, time, repeatRate))); }
-        private static void markInvoke(Coroutine c) { if (c != null) c.m_isInvoke = true; }
-        public void CancelInvoke() { Engine.stopCoroutines(this, null, true); }
-
-        public static void print(object message) { Debug.Log(message); }
 
         internal void awakeAndEnable()
         {
@@ -465,22 +421,8 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
 }

@@ -12,12 +12,6 @@ namespace UnityEngine
 {
     public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
 
-    public enum RuntimePlatform { WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, OSXPlayer = 1 }
-
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-
     public static class Debug
     {
         private static readonly object s_lock = new object();
@@ -27,14 +21,8 @@ namespace UnityEngine
         public static TextWriter att_writer { get; set; } = Console.Out;
 
         public static void Log(object message) { write(LogType.Log, message); }
-        public static void Log(object message, Object context) { write(LogType.Log, message); }
         public static void LogWarning(object message) { write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { write(LogType.Warning, message); }
         public static void LogError(object message) { write(LogType.Error, message); }
-        public static void LogError(object message, Object context) { write(LogType.Error, message); }
-        public static void LogFormat(string format, params object[] args) { write(LogType.Log, string.Format(format, args)); }
-        public static void LogWarningFormat(string format, params object[] args) { write(LogType.Warning, string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { write(LogType.Error, string.Format(format, args)); }
 
         public static void LogException(Exception exception)
         {
@@ -84,16 +72,7 @@ namespace UnityEngine
 
         public static string productName { get; private set; } = "Slots";
         public static string companyName { get; private set; } = "DefaultCompany";
-        public static string version { get { return "1.0"; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static RuntimePlatform platform { get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : RuntimePlatform.LinuxPlayer; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
         public static string persistentDataPath
@@ -119,7 +98,6 @@ namespace UnityEngine
         }
 
         public static void Quit() { Engine.att_quitRequested = true; }
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
         internal static void raiseThreaded(string c, string t, LogType type)
         {
@@ -172,14 +150,9 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { set(key, "i", value.ToString()); }
-        public static void SetFloat(string key, float value) { set(key, "f", value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { set(key, "s", value); }
         public static int GetInt(string key, int defaultValue = 0) { string v = get(key, "i"); return v == null ? defaultValue : int.Parse(v); }
-        public static float GetFloat(string key, float defaultValue = 0f) { string v = get(key, "f"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
         public static string GetString(string key, string defaultValue = "") { return get(key, "s") ?? defaultValue; }
-        public static bool HasKey(string key) { lock (s_lock) return prefs().ContainsKey(key); }
-        public static void DeleteKey(string key) { lock (s_lock) { prefs().Remove(key); Save(); } }
-        public static void DeleteAll() { lock (s_lock) { prefs().Clear(); Save(); } }
 
         public static void Save()
         {
@@ -202,25 +175,13 @@ namespace UnityEngine
                 return File.ReadAllText(path).Trim();
             }
         }
-        public static string deviceModel { get { return "PC"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get { return 96f; } }
-        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
+        public static int sleepTimeout { get; set; } = -2;
     }
 
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
@@ -229,9 +190,7 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum KeyCode
@@ -280,10 +239,8 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-        public static bool anyKeyDown { get { foreach (KeyCode k in s_keysNow) if (!s_keysPrev.Contains(k)) return true; return false; } }
         public static int touchCount { get { return s_touchesNow.Length; } }
         public static Touch GetTouch(int index) { return s_touchesNow[index]; }
-        public static Touch[] touches { get { return (Touch[])s_touchesNow.Clone(); } }
     }
 
     /// <summary>reads a local file (path or file:// url) in the background; other urls fail</summary>
@@ -302,7 +259,6 @@ namespace UnityEngine
 
         public string url { get; private set; }
         public bool isDone { get { return m_task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public override bool keepWaiting { get { return !isDone; } }
         public string error { get { return m_task.IsFaulted ? m_task.Exception.InnerException.Message : null; } }
         public byte[] bytes { get { return m_task.IsCompletedSuccessfully ? m_task.Result : new byte[0]; } }

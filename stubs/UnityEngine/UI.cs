@@ -14,7 +14,6 @@ namespace UnityEngine.Events
         protected readonly List<Delegate> m_calls = new List<Delegate>();
 
         public void RemoveAllListeners() { m_calls.Clear(); }
-        public int GetPersistentEventCount() { return m_calls.Count; }
 
         /// <summary>a listener whose target is inside a cloned tree follows the clone, as a scene-bound call does</summary>
         internal UnityEventBase cloneRemap(Dictionary<Object, Object> map)
@@ -25,11 +24,6 @@ namespace UnityEngine.Events
                 copy.m_calls.Add(d.Target is Object t && map.TryGetValue(t, out Object mt) ? Delegate.CreateDelegate(d.GetType(), mt, d.Method) : d);
             }
             return copy;
-        }
-
-        protected void invokeAll(params object[] args)
-        {
-            foreach (Delegate d in m_calls.ToArray()) d.DynamicInvoke(args);
         }
     }
 
@@ -60,26 +54,16 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
 
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public InputButton button { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public Vector2 delta { get; set; }
-        public int pointerId { get; set; }
-        public int clickCount { get; set; }
         public GameObject pointerPress { get; set; }
     }
 
@@ -116,7 +100,7 @@ namespace UnityEngine.EventSystems
                 {
                     if (!(c is T h) || (c is Behaviour b && !b.isActiveAndEnabled)) continue;
                     handled = true;
-                    PointerEventData e = new PointerEventData(current) { pointerPress = t.gameObject, clickCount = 1 };
+                    PointerEventData e = new PointerEventData(current) { pointerPress = t.gameObject };
                     try
                     {
                         call(h, e);
@@ -138,15 +122,8 @@ namespace UnityEngine
     public struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
-        public Color32 color;
-        public Vector2 uv0;
-        public static UIVertex simpleVert { get { return new UIVertex { color = Color.white, normal = Vector3.back }; } }
+        public Color color;
     }
-
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-    public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-    public class Font : Object { }
 }
 
 namespace UnityEngine.UI
@@ -161,11 +138,8 @@ namespace UnityEngine.UI
         private readonly List<int> m_indices = new List<int>();
 
         public int currentVertCount { get { return m_verts.Count; } }
-        public int currentIndexCount { get { return m_indices.Count; } }
         public void Clear() { m_verts.Clear(); m_indices.Clear(); }
-        public void AddVert(UIVertex v) { m_verts.Add(v); }
-        public void AddTriangle(int a, int b, int c) { m_indices.Add(a); m_indices.Add(b); m_indices.Add(c); }
-        public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_verts[i]; }
+        private void AddTriangle(int a, int b, int c) { m_indices.Add(a); m_indices.Add(b); m_indices.Add(c); }
         public void SetUIVertex(UIVertex vertex, int i) { m_verts[i] = vertex; }
 
         public void AddUIVertexQuad(UIVertex[] quad)
@@ -186,25 +160,18 @@ namespace UnityEngine.UI
         internal List<Vector3> positions() { return m_verts.ConvertAll(v => v.position); }
     }
 
-    public interface IMeshModifier { void ModifyMesh(VertexHelper verts); }
-
-    public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
+    public abstract class BaseMeshEffect : UIBehaviour
     {
-        public Graphic graphic { get { return GetComponent<Graphic>(); } }
         public abstract void ModifyMesh(VertexHelper vh);
     }
 
     public abstract class Graphic : UIBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
         public Material material { get; set; }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
         protected virtual void OnPopulateMesh(VertexHelper vh) { vh.Clear(); }
-
-        public virtual void SetAllDirty() { }
-        public virtual void SetVerticesDirty() { }
 
         /// <summary>host side: the vertex positions the renderer would get, after every enabled mesh effect on the object</summary>
         public List<Vector3> GetMeshVertices()
@@ -225,14 +192,9 @@ namespace UnityEngine.UI
     {
         public string text { get; set; } = "";
         public int fontSize { get; set; } = 14;
-        public Font font { get; set; }
-        public FontStyle fontStyle { get; set; }
-        public TextAnchor alignment { get; set; }
-        public float lineSpacing { get; set; } = 1f;
-        public bool supportRichText { get; set; } = true;
 
         private float charWidth { get { return fontSize * 0.6f; } }
-        private float lineHeight { get { return fontSize * 1.15f * lineSpacing; } }
+        private float lineHeight { get { return fontSize * 1.15f; } }
 
         /// <summary>lines after wrapping at the rect's width</summary>
         private int lineCount()
@@ -245,15 +207,6 @@ namespace UnityEngine.UI
         }
 
         public float preferredHeight { get { return lineCount() * lineHeight; } }
-        public float preferredWidth
-        {
-            get
-            {
-                int longest = 0;
-                foreach (string line in (text ?? "").Split('\n')) longest = Math.Max(longest, line.Length);
-                return longest * charWidth;
-            }
-        }
 
         /// <summary>one quad a character, newlines included, laid left to right and line under line</summary>
         protected override void OnPopulateMesh(VertexHelper vh)
@@ -279,24 +232,14 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
         public Sprite sprite { get; set; }
         public Sprite overrideSprite { get { return sprite; } set { sprite = value; } }
-        public Type type { get; set; }
-        public float fillAmount { get; set; } = 1f;
-        public bool preserveAspect { get; set; }
         public void SetNativeSize() { }
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture { get; set; }
     }
 
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
         public virtual bool IsInteractable() { return interactable; }
     }
 
@@ -353,8 +296,6 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetIsOnWithoutNotify(bool value) { m_isOn = value; }
-
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (!IsActive() || !IsInteractable()) return;
@@ -365,130 +306,32 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-
         private float m_value;
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1f;
-        public bool wholeNumbers { get; set; }
-
-        public float value
-        {
-            get { return m_value; }
-            set
-            {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
-                if (v == m_value) return;
-                m_value = v;
-                onValueChanged.Invoke(v);
-            }
-        }
-
-        public float normalizedValue
-        {
-            get { return maxValue == minValue ? 0f : (m_value - minValue) / (maxValue - minValue); }
-            set { this.value = Mathf.Lerp(minValue, maxValue, value); }
-        }
+        public float value { get { return m_value; } set { m_value = Mathf.Clamp(value, minValue, maxValue); } }
     }
 
     public class InputField : Selectable
     {
-        public class OnChangeEvent : UnityEvent<string> { }
         public class SubmitEvent : UnityEvent<string> { }
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
         public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public Text textComponent { get; set; }
-        public Graphic placeholder { get; set; }
-
-        private string m_text = "";
-        public string text
-        {
-            get { return m_text; }
-            set
-            {
-                string v = value ?? "";
-                if (v == m_text) return;
-                m_text = v;
-                if (textComponent != null) textComponent.text = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public string text { get; set; } = "";
 
         /// <summary>host side: what typing the text and leaving the field does</summary>
         public void TypeAndSubmit(string value)
         {
             if (!IsActive() || !IsInteractable()) return;
-            text = value;
-            onEndEdit.Invoke(m_text);
+            text = value ?? "";
+            onEndEdit.Invoke(text);
         }
     }
 
-    public class Dropdown : Selectable
-    {
-        public class OptionData
-        {
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
-            public string text { get; set; }
-            public Sprite image { get; set; }
-        }
-
-        public class DropdownEvent : UnityEvent<int> { }
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-        public List<OptionData> options { get; set; } = new List<OptionData>();
-        public Text captionText { get; set; }
-
-        private int m_value;
-        public int value
-        {
-            get { return m_value; }
-            set
-            {
-                int v = options.Count == 0 ? 0 : Mathf.Clamp(value, 0, options.Count - 1);
-                if (v == m_value) return;
-                m_value = v;
-                if (captionText != null && options.Count > 0) captionText.text = options[v].text;
-                onValueChanged.Invoke(v);
-            }
-        }
-
-        public void AddOptions(List<string> opts) { foreach (string s in opts) options.Add(new OptionData(s)); }
-        public void AddOptions(List<OptionData> opts) { options.AddRange(opts); }
-        public void ClearOptions() { options.Clear(); m_value = 0; }
-    }
+    public class Dropdown : Selectable { }
 
     public class ScrollRect : UIBehaviour
     {
-        public class ScrollRectEvent : UnityEvent<Vector2> { }
-        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
-        public RectTransform content { get; set; }
-        public RectTransform viewport { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
-
-        private Vector2 m_normalizedPosition = new Vector2(0, 1);
-        public Vector2 normalizedPosition
-        {
-            get { return m_normalizedPosition; }
-            set
-            {
-                if (value == m_normalizedPosition) return;
-                m_normalizedPosition = value;
-                onValueChanged.Invoke(value);
-            }
-        }
-        public float horizontalNormalizedPosition { get { return m_normalizedPosition.x; } set { normalizedPosition = new Vector2(value, m_normalizedPosition.y); } }
-        public float verticalNormalizedPosition { get { return m_normalizedPosition.y; } set { normalizedPosition = new Vector2(m_normalizedPosition.x, value); } }
-    }
-
-    public class LayoutGroup : UIBehaviour { }
-
-    public class GridLayoutGroup : LayoutGroup
-    {
-        public Vector2 cellSize { get; set; } = new Vector2(100, 100);
-        public Vector2 spacing { get; set; }
+        public Vector2 normalizedPosition { get; set; } = new Vector2(0, 1);
     }
 }
 
