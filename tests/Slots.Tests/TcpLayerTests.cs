@@ -95,7 +95,7 @@ namespace Slots.Tests
             }
         }
 
-        private DmClient normalClient(DmClient.MsgSendMode mode, List<InternalClient.MsgTypeObject> dummy, List<ClientTcp.MsgTypeObject> received, int[] connects)
+        private DmClient normalClient(DmClient.MsgSendMode mode, List<ClientTcp.MsgTypeObject> received, int[] connects)
         {
             DmClient client = new DmClient();
             client.m_msgSendMode = mode;
@@ -113,7 +113,7 @@ namespace Slots.Tests
         {
             List<ClientTcp.MsgTypeObject> received = new List<ClientTcp.MsgTypeObject>();
             int[] connects = new int[1];
-            DmClient client = normalClient(DmClient.MsgSendMode.e_normal, null, received, connects);
+            DmClient client = normalClient(DmClient.MsgSendMode.e_normal, received, connects);
 
             client.appendSendMsg("ping", 4);
             Tuple<short, byte[]> f = m_peer.Next();
@@ -137,7 +137,7 @@ namespace Slots.Tests
         {
             List<ClientTcp.MsgTypeObject> received = new List<ClientTcp.MsgTypeObject>();
             int[] connects = new int[1];
-            DmClient client = normalClient(DmClient.MsgSendMode.e_random, null, received, connects);
+            DmClient client = normalClient(DmClient.MsgSendMode.e_random, received, connects);
 
             string longText = new string('a', 700) + "end";
             List<ClientTcp.MsgTypeObject> batch = new List<ClientTcp.MsgTypeObject>();

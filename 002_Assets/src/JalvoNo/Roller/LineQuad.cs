@@ -6,19 +6,12 @@ using UnityEngine;
 /// </summary>
 public class LineQuad : MonoBehaviour
 {
-    private int m_lineIndex = -1;
     private List<int> m_lineSample;
     private List<int> m_goalPosList = new List<int>();
 
     public void initLineQuad(int lineIndex)
     {
-        m_lineIndex = lineIndex;
         m_lineSample = ReadLineCfg.Instance.getLineSample(lineIndex);
-    }
-
-    public int getLineIndex()
-    {
-        return m_lineIndex;
     }
 
     public void setValuableSpine(List<int> goalPosList)

@@ -21,11 +21,6 @@ public class PullBtn : MonoBehaviour
     private EStateDisplay m_state = EStateDisplay.e_startDisp;
     private EStateDisplay m_littleGameBeforeState = EStateDisplay.e_startDisp;
 
-    public EStateDisplay getState()
-    {
-        return m_state;
-    }
-
     public EStateDisplay getLittleGameBeforeState()
     {
         return m_littleGameBeforeState;

@@ -14,14 +14,9 @@ public class SimplePage : MonoBehaviour
 
     private int m_currentPage;
 
-    public int getPageCount()
-    {
-        return m_pageParent.childCount;
-    }
-
     public void gotoPage(int page)
     {
-        int count = getPageCount();
+        int count = m_pageParent.childCount;
         if (count == 0)
         {
             return;

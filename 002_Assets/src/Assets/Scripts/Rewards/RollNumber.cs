@@ -17,11 +17,6 @@ public class RollNumber : MonoBehaviour
     private float m_accumSec;
     private bool m_isRolling;
 
-    public float getValue()
-    {
-        return m_targetValue;
-    }
-
     public void rollTo(float target, float rollSec)
     {
         m_startValue = m_isRolling ? currentValue() : m_targetValue;
