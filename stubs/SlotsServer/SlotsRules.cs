@@ -69,8 +69,8 @@ namespace SlotsServer
         public static readonly long[] sm_wheelPrizes = { 500, 1000, 1500, 2000, 3000, 5000, 8000, 10000 };
 
         // reel symbols 1..8 with their weights (out of 100) and line pay (times the bet, per symbol past two)
-        private static readonly int[] sm_symbolWeights = { 0, 30, 20, 12, 9, 8, 7, 5, 9 };
-        private static readonly int[] sm_symbolPay = { 0, 1, 1, 2, 3, 4, 6, 10, 2 };
+        private static readonly int[] sm_symbolWeights = { 0, 25, 5, 5, 4, 12, 14, 13, 22 };
+        private static readonly int[] sm_symbolPay = { 0, 1, 1, 2, 2, 3, 5, 10, 2 };
 
         private static readonly ElementCfg[] sm_elements =
         {
@@ -346,7 +346,7 @@ namespace SlotsServer
                 addElement(p, basic.m_type, n);
                 pr.m_collectElementList.Add(new ElementAndCountSt { m_elementType = basic.m_type, m_count = n });
             }
-            finishPull(p, pr, res, free ? 0 : bet / 10);
+            finishPull(p, pr, res, free ? 0 : bet / 5);
         }
 
         private void finishPull(Player p, LaohujiPlayerPullRodRes pr, List<object> res, long exp)
