@@ -126,11 +126,19 @@ public class GameNomalLoginMsg : MonoBehaviour
     #region FB账号做为游客账号
     public void fbSDKLogin()
     {
+        FacebookStandIn.FB.LogIn(result =>
+        {
+            m_fbUserID = result.m_userID;
+            PlayerData.SetFBUserID(result.m_userID);
+            PlayerData.SetFBTokenString(result.m_token);
+            PlayerData.SetFBNickName(result.m_name);
+            genUserInfo();
+        });
     }
 
     private void initCallback()
     {
-
+        DebugLog.Log("FB init: " + FacebookStandIn.FB.IsInitialized);
     }
 
 
@@ -177,12 +185,20 @@ public class GameNomalLoginMsg : MonoBehaviour
 
     private void genUserInfo()
     {
+        if (GameClient.Instance.getConnectState())
+        {
+            fbServerLogin(m_fbUserID, SystemInfo.deviceUniqueIdentifier);
+            return;
+        }
 
+        // 连上服务器后再登录
+        GameClient.Instance.setIsAllowLoginWhenConnectState(false);
+        m_waitFBLoginFixedTimer = FixedTimer.CreateFixedTimer(0.5f, waitUntilConnected, FixedTimer.ERunUpdatePlacement.e_update, "WaitFBLogin");
     }
 
     private void initFB()
     {
-
+        FacebookStandIn.FB.Init(initCallback);
     }
     #endregion
 

@@ -10,12 +10,14 @@ public class GameChangeLoginMsg : MonoBehaviour
 
     public void changeToFBUser()
     {
-
+        GameGlobal.att_wantToBeType = SlotsProto.EUserType.e_FBUser;
+        genUserInfo();
     }
 
     public void changeToGuest()
     {
-
+        GameGlobal.att_wantToBeType = SlotsProto.EUserType.e_Guest;
+        genUserInfo();
     }
 
     void waitUntilConnected()
@@ -31,6 +33,8 @@ public class GameChangeLoginMsg : MonoBehaviour
 
     void genUserInfo()
     {
+        // 登出成功后按 att_wantToBeType 登录；还没登录就等登录上再登出
+        m_waitFBLoginFixedTimer = FixedTimer.CreateFixedTimer(0.5f, waitUntilConnected, FixedTimer.ERunUpdatePlacement.e_update, "WaitChangeLogin");
     }
 
     void Awake()

@@ -45,13 +45,16 @@ public class GameSpinBtn : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
     private void clickFunc()
     {
-
+        // 点的是显示中的那个按钮
+        Button shown = m_autoObj.gameObject.activeSelf ? m_autoObj : (m_stopObj.gameObject.activeSelf ? m_stopObj : m_spinObj);
+        shown.onClick.Invoke();
     }
 
 
     private void pressFunc()
     {
         DebugLog.Log("----- press");
+        m_autoObj.onClick.Invoke();
     }
 
     private void Update()

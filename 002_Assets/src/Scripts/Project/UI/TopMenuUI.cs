@@ -182,6 +182,14 @@ public class TopMenuUI : MonoBehaviour
     private void watchAd()
     {
         AudioMng.Instance.playClipOnceEffect(EAudioClip.e_clickBtn);
+        AdsStandIn.Advertisement.Show(finished =>
+        {
+            if (finished)
+            {
+                GameGlobal.att_adReqCount++;
+                ClientSample.Instance.adViewReq();
+            }
+        });
     }
 
     /// <summary>
