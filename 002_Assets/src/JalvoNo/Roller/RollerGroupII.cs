@@ -184,12 +184,4 @@ public class RollerGroupII : MonoBehaviour
     {
         Instance = this;
     }
-
-    void OnDestroy()
-    {
-        if (Instance == this)
-        {
-            Instance = null;
-        }
-    }
 }
