@@ -35,7 +35,8 @@ namespace Slots.Tests
         public static GameObject Find(string path) { return Program.Find(path); }
         public static string Text(string path) { return Find(path).GetComponent<Text>().text; }
         public static bool Active(string path) { GameObject go = Find(path); return go != null && go.activeInHierarchy; }
-        public static void Click(string path) { Assert.True(EventSystem.Click(Find(path)), "nothing to click: " + path); }
+        /// <summary>a frame first, as a player is never quicker than one: what just opened has had its Start</summary>
+        public static void Click(string path) { Engine.Step(); Assert.True(EventSystem.Click(Find(path)), "nothing to click: " + path); }
         public static void Until(Func<bool> condition, float seconds = 10f) { Assert.True(Engine.RunUntil(condition, seconds)); }
 
         /// <summary>runs until the main screen shows after login</summary>
