@@ -220,7 +220,8 @@ namespace SlotsServer
             return new FBValidateRes { m_returnInfo = "", m_playerID = p.m_info.m_playerID, m_playerInfoSt = p.m_info };
         }
 
-        private static LaoHuJiGameSyncInfoSt sync(Player p) { return new LaoHuJiGameSyncInfoSt { m_playerDataOwner = p.m_info }; }
+        // a copy: the answer shows the coins as they are now, not as later changes leave them
+        private static LaoHuJiGameSyncInfoSt sync(Player p) { return new LaoHuJiGameSyncInfoSt { m_playerDataOwner = ProtoBuf.Serializer.DeepClone(p.m_info) }; }
 
         private static LaoHuJiPourLimitInfoSt pourLimit()
         {

@@ -123,5 +123,43 @@ namespace Slots.Tests
                 Until(() => Active("UIManager/m_mainUI") && !Active("UIManager/m_gamePlayUI"));
             }
         }
+
+        [Fact]
+        public void LevelUpListsTheUnlocksAndCollectAddsTheReward()
+        {
+            using (GameRun run = enter())
+            {
+                Click(cm_play + "m_maxPullBtn");
+                spin();
+                Until(() => Active("UIManager/m_upGradeUI"));
+                // 400 exp: levels 2 and 3 (2000 + 3000 coins, one element unlocked at each)
+                Assert.Equal("3", Text("UIManager/m_topMenuUI/m_levelShowText"));
+                Assert.Equal("5000", Text("UIManager/m_upGradeUI/m_gainCoinsText"));
+                Assert.Equal(2, Find("UIManager/m_upGradeUI/m_unlockParentObj").transform.childCount);
+                Assert.Equal("8000", Text("UIManager/m_topMenuUI/m_coinShowText"));
+                Click("UIManager/m_upGradeUI/m_collectBtn");
+                Assert.Equal("13000", Text("UIManager/m_topMenuUI/m_coinShowText"));
+                Assert.False(Active("UIManager/m_upGradeUI"));
+            }
+        }
+
+        [Fact]
+        public void LongPressSpinsOnByItselfAndWaitsForTheMiniGameTip()
+        {
+            using (GameRun run = enter())
+            {
+                UnityEngine.Engine.Step();
+                UnityEngine.EventSystems.EventSystem.PointerDown(Find(cm_play + "SpinBtn"));
+                UnityEngine.Engine.RunFor(1.7f);
+                UnityEngine.EventSystems.EventSystem.PointerUp(Find(cm_play + "SpinBtn"));
+                Assert.True(Active(cm_play + "SpinBtn/m_autoBtn"));
+                Until(() => GameController.Instance.getLaohujiRoundResult().m_mul >= 5, 15f);
+                Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj"));
+                int resId = GameController.Instance.getLaohujiRoundResult().m_resId;
+                UnityEngine.Engine.RunFor(3f);
+                Assert.Equal(resId, GameController.Instance.getLaohujiRoundResult().m_resId);
+                Assert.False(RollerGroupII.Instance.getIsRolling());
+            }
+        }
     }
 }
