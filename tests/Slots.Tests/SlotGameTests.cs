@@ -10,9 +10,9 @@ namespace Slots.Tests
     {
         const string cm_play = "UIManager/m_gamePlayUI/";
 
-        static GameRun enter()
+        static GameRun enter(int seed = 1)
         {
-            GameRun run = new GameRun();
+            GameRun run = new GameRun(s => s.m_seed = seed);
             run.UntilMainScreen();
             Click("UIManager/m_mainUI/m_enterSlotsGameBtn");
             Until(() => Active("UIManager/m_gamePlayUI") && RollerGroupII.Instance != null);
@@ -25,6 +25,101 @@ namespace Slots.Tests
             Until(() => RollerGroupII.Instance.getIsRolling());
             Until(() => !RollerGroupII.Instance.getIsRolling());
             return GameController.Instance.getLaohujiRoundResult();
+        }
+
+        /// <summary>spins once the last spin's panels are gone</summary>
+        static LaoHuJiRoundResultSt spinWhenReady()
+        {
+            Until(() => Active(cm_play + "SpinBtn/m_spinBtn") && !Active("UIManager/m_winRewardsUI") && !RollerGroupII.Instance.getIsRolling());
+            return spin();
+        }
+
+        [Theory]
+        [InlineData(134, GameDeclare.EWinRewardsType.e_megaWin)]
+        [InlineData(187, GameDeclare.EWinRewardsType.e_surperWin)]
+        [InlineData(318, GameDeclare.EWinRewardsType.e_fiveOfKind)]
+        public void SecondSpinOpensItsWinPanel(int seed, GameDeclare.EWinRewardsType type)
+        {
+            using (GameRun run = enter(seed))
+            {
+                spin();
+                spinWhenReady();
+                Until(() => Active("UIManager/m_winRewardsUI/" + type));
+            }
+        }
+
+        [Fact]
+        public void WheelGameStopsOnTheServerPrize()
+        {
+            // seed 134: a free ten from the third spin, then the wheel on the sixth paid spin (with a level up)
+            using (GameRun run = enter(134))
+            {
+                spin();
+                spinWhenReady();
+                spinWhenReady();
+                Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj"));
+                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Until(() => Active("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj"), 60f);
+                Until(() => GameGlobal.att_gameState == EGameState.e_none_gs && !Active("UIManager/m_littleGameTipUI"));
+                spinWhenReady();
+                spinWhenReady();
+                Until(() => Active("UIManager/m_upGradeUI"));
+                Click("UIManager/m_upGradeUI/m_collectBtn");
+                Until(() => Active("UIManager/m_littleGameTipUI/m_jackpotGameTipRoot"));
+                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Until(() => Active("GameController/m_wheelGameObj"));
+                Assert.True(Program.Run("tap GameController/m_wheelGameObj/m_wheelBtn"));
+                Until(() => Active("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj"), 10f);
+                UnityEngine.Engine.RunFor(2.2f);
+                long prize = long.Parse(Text("UIManager/m_littleGameTipUI/m_littleGameSpine/m_coinsRollNum/m_numberText"));
+                int index = GameController.Instance.m_wheelGameObj.m_prizeList.IndexOf(prize);
+                Assert.True(index >= 0);
+                UnityEngine.Quaternion expected = UnityEngine.Quaternion.AngleAxis(-45f * index, UnityEngine.Vector3.forward);
+                UnityEngine.Quaternion shown = GameController.Instance.m_wheelGameObj.m_wheel.transform.localRotation;
+                Assert.True(System.Math.Abs(expected.z * shown.z + expected.w * shown.w) > 0.999f);
+                Until(() => !Active("GameController/m_wheelGameObj"));
+            }
+        }
+
+        [Fact]
+        public void WinShowsItsLinesInTurnRollsTheWinAndFliesEnergyAndElements()
+        {
+            // seed 65: three lines worth 4x the bet, one e_liandao_lhj, one collected element
+            using (GameRun run = enter(65))
+            {
+                LaoHuJiRoundResultSt result = spin();
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<FlyToOnePlace>());
+                Assert.Single(UnityEngine.Object.FindObjectsOfType<GameCollectElm>());
+                Until(() => Text(cm_play + "m_gainCoinsRollNum/m_numberText") == "400");
+
+                UnityEngine.Transform lines = Find("GameController/LineRoot").transform;
+                Assert.Equal(3, lines.childCount);
+                int shown() { for (int i = 0; i < lines.childCount; i++) if (lines.GetChild(i).gameObject.activeSelf) return i; return -1; }
+                Until(() => shown() == 0);
+                Assert.Equal(result.m_goalInfoList[0].m_goalPosList.Count, Find("ShowWheelStyleEffect").transform.childCount - 2);
+                Until(() => shown() == 1, 3f);
+                Until(() => shown() == 2, 3f);
+
+                Until(() => RollerGroupII.Instance.m_energyProgress.m_energySpriteRenderer.size.x > 0f);
+                Assert.Equal(6.41f / 15f, RollerGroupII.Instance.m_energyProgress.m_energySpriteRenderer.size.x, 3);
+            }
+        }
+
+        [Fact]
+        public void TooFewCoinsOpensNotEnoughCoinsWhichLeadsToTheShop()
+        {
+            using (GameRun run = enter())
+            {
+                Click(cm_play + "m_maxPullBtn");
+                GameGlobal.att_playerInfo.m_coin = 1500;
+                Click(cm_play + "SpinBtn");
+                Assert.True(Active("UIManager/m_notEnoughCoinsUI"));
+                UnityEngine.Engine.RunFor(1f);
+                Assert.False(RollerGroupII.Instance.getIsRolling());
+                Click("UIManager/m_notEnoughCoinsUI/m_openShopBtn");
+                Assert.False(Active("UIManager/m_notEnoughCoinsUI"));
+                Assert.True(Active("UIManager/m_shopUI"));
+            }
         }
 
         [Fact]
