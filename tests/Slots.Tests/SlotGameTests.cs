@@ -254,6 +254,11 @@ namespace Slots.Tests
                 UnityEngine.Engine.RunFor(3f);
                 Assert.Equal(resId, GameController.Instance.getLaohujiRoundResult().m_resId);
                 Assert.False(RollerGroupII.Instance.getIsRolling());
+                // after the free spins auto spin goes on by itself
+                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Until(() => Active("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj"), 60f);
+                Until(() => GameGlobal.att_gameState == EGameState.e_none_gs && RollerGroupII.Instance.getIsRolling());
+                Assert.True(Active(cm_play + "SpinBtn/m_autoBtn"));
             }
         }
     }
