@@ -116,6 +116,13 @@ public static class GameScene
         kinchen.m_goodsSprites = goodsSprites;
         KinchenGoods goods = kinchen.m_goodsRoot.m_gridGoodsTempObj;
         goods.m_openMakeBtn.onClick.AddListener(goods.openMakeUI);
+        goods.m_lockLevelText.transform.SetParent(goods.m_lockObj.transform, false);
+        foreach (Component c in new Component[] { goods.m_priceText, goods.m_expText, goods.m_elmCountsObj.transform })
+        {
+            c.transform.SetParent(goods.m_unlockObj.transform, false);
+        }
+        goods.m_countText.transform.SetParent(goods.m_elmCountsObj.transform, false);
+        kinchen.m_makeRoot.gameObject.SetActive(false);
         kinchen.m_makeRoot.m_fireIcon = sprite("fire");
         kinchen.m_makeRoot.m_makeNeedMatList = makeList(4, i => child<KinchenMakeMaterial>(kinchen.m_makeRoot.transform, "Material_" + i));
         child<Button>(kinchen.transform, "m_testSmoothBtn").onClick.AddListener(kinchen.testSmooth);
@@ -123,6 +130,7 @@ public static class GameScene
         StorageUI storage = (StorageUI)get(ui, "m_storageUI");
         storage.m_goodsSprites = goodsSprites;
         storage.m_goodsRoot.m_goodsSprites = goodsSprites;
+        storage.m_sellRoot.gameObject.SetActive(false);
         GameObject storageGoods = storage.m_goodsRoot.m_goodsTemp;
         child<Image>(storageGoods.transform, "Icon");
         child<Text>(storageGoods.transform, "Count");

@@ -178,6 +178,9 @@ namespace SlotsServer
                 m_playerID = m_nextPlayerID++, m_name = name, m_nickname = nickname ?? "", m_phonenumber = "", m_mail = "", m_coin = cm_startCoin,
             };
             m_players[name] = p;
+            // a new player has the flour and egg of one bread
+            addElement(p, ELaoHuJiElementType.e_flour_oet, 2);
+            addElement(p, ELaoHuJiElementType.e_egg_oet, 1);
             return p;
         }
 
@@ -409,7 +412,8 @@ namespace SlotsServer
             {
                 m_returnInfo = "", m_playerName = p.m_info.m_name, m_firepoint = p.m_firepoint, m_maxFirepoint = cm_maxFirepoint,
             };
-            foreach (ElementCfg c in sm_elements)
+            // in type order: the client indexes the list by type - 1
+            foreach (ElementCfg c in sm_elements.OrderBy(e => e.m_type))
             {
                 OneElementInfoSt info = new OneElementInfoSt
                 {
@@ -456,6 +460,8 @@ namespace SlotsServer
             if (p.m_firepoint == cm_maxFirepoint) p.m_nextFire = DateTime.UtcNow.AddSeconds(m_settings.m_fireCdSec);
             p.m_firepoint -= c.m_fire;
             addElement(p, c.m_type, 1);
+            // the new counts first: the kitchen shows them from its element list
+            res.Add(elementInfo(p));
             res.Add(new ComposeElementRes
             {
                 m_returnInfo = "", m_captureElementAndCount = new ElementAndCountSt { m_elementType = c.m_type, m_count = countOf(p, c.m_type) },

@@ -46,6 +46,7 @@ public class PageView : MonoBehaviour
             GameObject page = m_pageList[id / perPage];
             int index = id % perPage;
             GameObject item = Instantiate(itemTemp, page.transform);
+            item.name = "Item_" + id;
             item.SetActive(true);
             item.GetComponent<RectTransform>().anchoredPosition = new Vector2((index % cols) * cell.x, -(index / cols) * cell.y);
             if (CreateItemCall != null)
