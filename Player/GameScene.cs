@@ -137,10 +137,20 @@ public static class GameScene
         child<Button>(storageGoods.transform, "SellBtn");
 
         HelpUI help = (HelpUI)get(ui, "m_helpUI");
+        help.m_togglePrefab.group = help.m_toggleParentObj.AddComponent<ToggleGroup>();
         for (int i = 0; i < 3; i++)
         {
             child<Text>(help.m_simplePage.m_pageParent, "Page_" + i).text = "help " + (i + 1);
         }
+
+        // the main screen's title and logo in both languages
+        Transform main = ((MainUI)get(ui, "m_mainUI")).transform;
+        MultiLanText title = child<MultiLanText>(main, "Title");
+        title.m_textCmpList = new List<Text> { child<Text>(title.transform, "ch"), child<Text>(title.transform, "en") };
+        title.m_textCmpList[0].text = "老虎机";
+        title.m_textCmpList[1].text = "Slots";
+        MultiLanImage logo = child<MultiLanImage>(main, "Logo");
+        logo.m_imageCmpList = new List<Image> { child<Image>(logo.transform, "ch"), child<Image>(logo.transform, "en") };
 
         NotEnoughCoinsUI notEnough = (NotEnoughCoinsUI)get(ui, "m_notEnoughCoinsUI");
         child<Button>(notEnough.transform, "m_openShopBtn").onClick.AddListener(notEnough.openShopUI);

@@ -150,7 +150,12 @@ namespace SlotsServer
                 case DrawReq r: res.Add(draw(p)); break;
                 case UpdateElementInfoReq r: res.Add(elementInfo(p)); break;
                 case ComposeElementReq r: compose(p, r, res); break;
-                case SaleElementReq r: res.Add(sale(p, r)); break;
+                case SaleElementReq r:
+                    SaleElementRes sold = sale(p, r);
+                    // the new counts first: the storage shows them from its element list
+                    if (sold.m_returnValue == 0) res.Add(elementInfo(p));
+                    res.Add(sold);
+                    break;
                 case AdsViewReq r:
                     p.m_info.m_coin += cm_adRewardCoin;
                     res.Add(new AdsViewRes { m_returnInfo = "", m_captureCoin = cm_adRewardCoin });

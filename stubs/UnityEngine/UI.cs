@@ -291,6 +291,8 @@ namespace UnityEngine.UI
             {
                 if (m_isOn == value) return;
                 m_isOn = value;
+                // a clone carries its group without being in it yet, as Unity's joins in OnEnable
+                if (m_group != null && !m_group.m_toggles.Contains(this)) m_group.m_toggles.Add(this);
                 if (value && m_group != null) m_group.notifyOn(this);
                 onValueChanged.Invoke(value);
             }

@@ -13,8 +13,10 @@ namespace Slots.Tests
     public sealed class GameRun : IDisposable
     {
         public readonly GameServer m_server;
+        /// <summary>every Debug line of the run</summary>
+        public readonly System.Collections.Generic.List<string> m_log = new System.Collections.Generic.List<string>();
 
-        public GameRun(Action<ServerSettings> setup = null)
+        public GameRun(Action<ServerSettings> setup = null, Action beforeStart = null)
         {
             Engine.Reset();
             // a new process: the game's statics as at start, its settings in a new folder
@@ -23,12 +25,15 @@ namespace Slots.Tests
                 if (p.CanWrite) p.SetValue(null, p.PropertyType.IsValueType ? Activator.CreateInstance(p.PropertyType) : null);
             }
             typeof(GameGlobal).GetField("att_isFirstOpenGame", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            typeof(GameGlobal).GetField("sm_sysLan", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, GameDeclare.ELanguage.e_ch);
             Application.Configure(null, Directory.CreateTempSubdirectory("slots").FullName);
 
             ServerSettings settings = new ServerSettings { m_port = 0 };
             if (setup != null) setup(settings);
             m_server = new GameServer(settings);
             Environment.SetEnvironmentVariable("SLOTS_SERVER", "127.0.0.1:" + m_server.Start());
+            Application.logMessageReceived += log;
+            if (beforeStart != null) beforeStart();
             GameScene.Build();
         }
 
@@ -42,8 +47,11 @@ namespace Slots.Tests
         /// <summary>runs until the main screen shows after login</summary>
         public void UntilMainScreen() { Until(() => Active("UIManager/m_mainUI")); }
 
+        void log(string condition, string stackTrace, LogType type) { m_log.Add(condition); }
+
         public void Dispose()
         {
+            Application.logMessageReceived -= log;
             Engine.Reset();
             m_server.Dispose();
         }
