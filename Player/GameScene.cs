@@ -37,6 +37,14 @@ public static class GameScene
         log.m_logNormalCol = Color.white;
         log.m_logWarningCol = Color.yellow;
         log.m_logErrorCol = Color.red;
+        log.m_isWriteLogToFile = true;
+        // the log lines scroll in the content of the viewport of the scroll view, which a swipe hides
+        log.m_viewportRectTran.SetParent(log.m_logScrollView.transform, false);
+        log.m_contentRectTran.SetParent(log.m_viewportRectTran, false);
+        log.m_logTextTemp.transform.SetParent(log.m_contentRectTran, false);
+        log.m_viewportRectTran.sizeDelta = new Vector2(800, 400);
+        log.m_contentRectTran.sizeDelta = new Vector2(800, 2000);
+        log.m_logTextTemp.rectTransform.sizeDelta = new Vector2(800, 20);
         add<GameNomalLoginMsg>("GameNomalLoginMsg");
         add<GameChangeLoginMsg>("GameChangeLoginMsg");
 
@@ -151,6 +159,8 @@ public static class GameScene
         title.m_textCmpList[1].text = "Slots";
         MultiLanImage logo = child<MultiLanImage>(main, "Logo");
         logo.m_imageCmpList = new List<Image> { child<Image>(logo.transform, "ch"), child<Image>(logo.transform, "en") };
+
+        child<Button>(main, "m_openProducerBtn").onClick.AddListener(ui.openProducerUI);
 
         NotEnoughCoinsUI notEnough = (NotEnoughCoinsUI)get(ui, "m_notEnoughCoinsUI");
         child<Button>(notEnough.transform, "m_openShopBtn").onClick.AddListener(notEnough.openShopUI);

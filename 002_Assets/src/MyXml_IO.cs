@@ -14,7 +14,7 @@ namespace MiscAndTools
         {
             Dictionary<int, T> dict = new Dictionary<int, T>();
 
-            List<T> tList = Helper.Deserialize<List<T>>(typeof(List<T>), pathAndName);
+            List<T> tList = Helper.Deserialize<List<T>>(typeof(List<T>), System.IO.File.ReadAllText(pathAndName));
 
             foreach (T t in tList)
             {

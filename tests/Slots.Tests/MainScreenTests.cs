@@ -176,5 +176,97 @@ namespace Slots.Tests
                 Assert.False(Active("UIManager/m_helpUI"));
             }
         }
+
+        [Fact]
+        public void LogViewColoursClearsWritesItsFileAndSwipesAway()
+        {
+            const string cm_content = "LogScrollView/m_logScrollView/m_viewportRectTran/m_contentRectTran";
+            using (GameRun run = new GameRun())
+            {
+                run.UntilMainScreen();
+                Debug.LogWarning("a warning line");
+                UnityEngine.Engine.Step();
+                UnityEngine.UI.Text[] lines = Find(cm_content).GetComponentsInChildren<UnityEngine.UI.Text>();
+                UnityEngine.UI.Text warning = lines[lines.Length - 1];
+                Assert.Equal("Warning : a warning line\n", warning.text);
+                Assert.Equal((Color.yellow.r, Color.yellow.g, Color.yellow.b), (warning.color.r, warning.color.g, warning.color.b));
+                Assert.Equal(1f, lines[lines.Length - 2].color.b);
+                string file = System.IO.Path.Combine(Application.persistentDataPath, Application.productName + "_log.txt");
+                using (System.IO.StreamReader reader = new System.IO.StreamReader(new System.IO.FileStream(file, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)))
+                {
+                    Assert.Contains("Warning : a warning line", reader.ReadToEnd());
+                }
+
+                Click("LogScrollView/m_clearBtn");
+                UnityEngine.Engine.Step();
+                Assert.Empty(Find(cm_content).GetComponentsInChildren<UnityEngine.UI.Text>());
+
+                void swipe()
+                {
+                    Touch[] touches = new Touch[3];
+                    for (int i = 0; i < 3; i++) touches[i] = new Touch { fingerId = i, position = new Vector2(100 * i, 0), phase = TouchPhase.Began };
+                    Input.SetTouches(touches);
+                    UnityEngine.Engine.Step();
+                    for (int i = 0; i < 3; i++) touches[i] = new Touch { fingerId = i, position = new Vector2(100 * i, Screen.height / 2), phase = TouchPhase.Moved };
+                    Input.SetTouches(touches);
+                    UnityEngine.Engine.Step();
+                    for (int i = 0; i < 3; i++) touches[i].phase = TouchPhase.Ended;
+                    Input.SetTouches(touches);
+                    UnityEngine.Engine.Step();
+                    Input.SetTouches();
+                }
+                swipe();
+                Assert.False(Active("LogScrollView/m_logScrollView"));
+                swipe();
+                Assert.True(Active("LogScrollView/m_logScrollView"));
+            }
+        }
+
+        [Fact]
+        public void ServerAddressAndDisconnectFromTheDebugPanels()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.UntilMainScreen();
+                UnityEngine.Engine.Step();
+                Find("UIManager/m_tempIPTestInput").GetComponent<UnityEngine.UI.InputField>().TypeAndSubmit("localhost");
+                Click("UIManager/m_tempeTestBtn");
+                Assert.Equal("localhost", GameGlobal.att_loginSerIp);
+                Assert.False(Active("UIManager/m_tempIPTestInput"));
+                Until(() => Text("ClientSample/m_netConnectStateText") == "连接状态：已连接" && GameGlobal.att_isLogin);
+
+                Click("ClientSample/m_disconnectTestBtn");
+                Until(() => Text("ClientSample/m_netConnectStateText") != "连接状态：已连接");
+                Until(() => Text("ClientSample/m_netConnectStateText") == "连接状态：已连接" && GameGlobal.att_isLogin, 15f);
+            }
+        }
+
+        [Fact]
+        public void SmallCallsXmlSpacingLanguagesAndProducer()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.UntilMainScreen();
+                var lines = MiscAndTools.MyXml_IO.Load<LineSample>(System.IO.Path.Combine(Application.streamingAssetsPath, "LineSample_30.xml"));
+                Assert.Equal(30, lines.Count);
+                Assert.Equal(lines[1].m_0_1, MiscAndTools.MyXml_IO.LoadFromResources<LineSample>("LineSample_30")[1].m_0_1);
+
+                UnityEngine.UI.Text en = Find("UIManager/m_mainUI/Title/en").GetComponent<UnityEngine.UI.Text>();
+                float narrow = en.GetMeshVertices()[4].x - en.GetMeshVertices()[0].x;
+                en.gameObject.AddComponent<TextSpacing>()._textSpacing = 10f;
+                Assert.Equal(narrow + 10f, en.GetMeshVertices()[4].x - en.GetMeshVertices()[0].x, 3);
+
+                Find("UIManager/m_mainUI/Title").GetComponent<MultiLanText>().setText(new System.Collections.Generic.List<string> { "欢迎", "Welcome" });
+                Assert.Equal("Welcome", en.text);
+                Sprite logo = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+                Find("UIManager/m_mainUI/Logo").GetComponent<MultiLanImage>().setText(new System.Collections.Generic.List<Sprite> { logo, logo });
+                Assert.Same(logo, Find("UIManager/m_mainUI/Logo/en").GetComponent<UnityEngine.UI.Image>().sprite);
+
+                Click("UIManager/m_mainUI/m_openProducerBtn");
+                Assert.True(Active("UIManager/m_producerUI"));
+                Click("UIManager/m_producerUI/m_closeBtn");
+                Assert.False(Active("UIManager/m_producerUI"));
+            }
+        }
     }
 }
