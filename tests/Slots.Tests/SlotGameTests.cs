@@ -180,8 +180,7 @@ namespace Slots.Tests
             using (GameRun run = enter())
             {
                 spin();
-                Until(() => Active(cm_play + "SpinBtn/m_spinBtn"));
-                LaoHuJiRoundResultSt result = spin();
+                LaoHuJiRoundResultSt result = spinWhenReady();
                 Assert.True(result.m_mul >= 5);
                 Until(() => Active("UIManager/m_winRewardsUI"));
                 Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj"));
@@ -201,8 +200,7 @@ namespace Slots.Tests
             using (GameRun run = enter())
             {
                 spin();
-                Until(() => Active(cm_play + "SpinBtn/m_spinBtn"));
-                spin();
+                spinWhenReady();
                 Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj"));
                 Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
                 Until(() => GameGlobal.att_gameState == EGameState.e_freeTen_gs && !RollerGroupII.Instance.getIsRolling());
