@@ -62,7 +62,7 @@ public static class GameScene
         GameController controller = add<GameController>("GameController");
         controller.m_rollerPrefab = rollerPrefab();
         set(controller, "m_lineObjPrefab", Engine.CreatePrefab("Line", typeof(MeshRenderer)));
-        controller.m_energyEffectObj = Engine.CreatePrefab("EnergyEffect");
+        controller.m_energyEffectObj.SetActive(false);
         set(controller, "m_lineMatList", makeList(30, i => new Material(Shader.Find("Unlit/Texture")) { name = "Line_" + i }));
         controller.m_wheelGameObj.m_prizeList = new List<long>(sm_wheelPrizes);
         WheelGameBtn wheelBtn = controller.m_wheelGameObj.m_wheelBtn;

@@ -46,7 +46,7 @@ public class PlayGameUI : MonoBehaviour
         m_pullBtn.setState(PullBtn.EStateDisplay.e_startDisp);
         m_freeSpinCountText.gameObject.SetActive(false);
         m_gainCoinsRollNum.setValue(0f);
-        showPullCount(GameController.Instance.getCurrentPullCount());
+        m_pullCountText.text = GameController.Instance.getCurrentPullCount().ToString();
     }
 
     public void showFreeSpinCounts(int remain, int total)
