@@ -114,6 +114,13 @@ public static class GameScene
         ShowRewardsUI rewards = (ShowRewardsUI)get(ui, "m_winRewardsUI");
         rewards.m_rewardsItems = Array.ConvertAll((GameDeclare.EWinRewardsType[])Enum.GetValues(typeof(GameDeclare.EWinRewardsType)), t => child<RewardsItem>(rewards.transform, t.ToString()));
 
+        // the tip's buttons and the parts it switches on per state sit in the object of their state
+        LittleGameTipUI tip = (LittleGameTipUI)get(ui, "m_littleGameTipUI");
+        void into(GameObject state, params Component[] parts) { foreach (Component c in parts) c.transform.SetParent(state.transform, false); }
+        into(tip.m_littleGameTipObj, tip.m_closeLittleGameCheckBtn, tip.m_freeSpinTipRoot.transform, tip.m_jackpotGameTipRoot.transform);
+        into(tip.m_finishLittleGameTipObj, tip.m_closeFinishLittleGameBtn, tip.m_finishFreeTenTipObj.transform, tip.m_littleGameSpine);
+        into(tip.m_backMainCancelLittleGameTipObj, tip.m_exitLittleGameBtn, tip.m_continueLittleGameBtn, tip.m_backMainFreeTenTipObj.transform, tip.m_backMainJackpotGameTipObj.transform);
+
         TopMenuUI top = (TopMenuUI)get(ui, "m_topMenuUI");
         set(top, "m_guestProtaitSprite", sprite("guestProtait"));
 

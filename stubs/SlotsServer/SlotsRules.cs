@@ -59,7 +59,6 @@ namespace SlotsServer
             public int[] m_needs = new int[0];   // pairs: element type, count (composed goods are types 1..4: the client indexes them by type - 1)
         }
 
-        public const int cm_startCoin = 10000;
         public const int cm_maxFirepoint = 10;
         public const int cm_drawCoin = 500;
         public const int cm_adRewardCoin = 300;
@@ -144,6 +143,9 @@ namespace SlotsServer
                     break;
                 case LeaveSlotsGameReq r:
                     p.m_inGame = false;
+                    // leaving ends a mini game: the client starts every entry in e_none_gs
+                    if (p.m_gameState == EGameState.e_wheel_gs) p.m_energy = 0;
+                    p.m_gameState = EGameState.e_none_gs;
                     res.Add(new LeaveSlotsGameRes { m_returnInfo = "" });
                     break;
                 case LaohujiPlayerPullRodReq r: pull(p, r, res); break;
@@ -180,7 +182,7 @@ namespace SlotsServer
             Player p = new Player { m_password = password, m_userType = type, m_nextDraw = DateTime.UtcNow.AddSeconds(m_settings.m_drawIntervalSec) };
             p.m_info = new PlayerInfoSt
             {
-                m_playerID = m_nextPlayerID++, m_name = name, m_nickname = nickname ?? "", m_phonenumber = "", m_mail = "", m_coin = cm_startCoin,
+                m_playerID = m_nextPlayerID++, m_name = name, m_nickname = nickname ?? "", m_phonenumber = "", m_mail = "", m_coin = m_settings.m_startCoins,
             };
             m_players[name] = p;
             // a new player has the flour and egg of one bread
@@ -325,8 +327,8 @@ namespace SlotsServer
                 round.m_mul += sm_symbolPay[(int)first] * (count - 2);
             }
             pr.m_roundResult = round;
-            // the client shows m_coinChange + m_pourCoin as the win
-            pr.m_coinChange = bet * round.m_mul - r.m_pourCoin;
+            // the client shows m_coinChange + m_pourCoin as the win; a free spin takes no bet, its change is the win alone
+            pr.m_coinChange = bet * round.m_mul - (free ? 0 : r.m_pourCoin);
             p.m_info.m_coin += bet * round.m_mul;
 
             if (free)

@@ -81,7 +81,7 @@ namespace UnityEngine
             {
                 if (s_persistentDataPath == null)
                 {
-                    string home = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+                    string home = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
                     s_persistentDataPath = Path.Combine(home, "unity3d", companyName, productName);
                 }
                 Directory.CreateDirectory(s_persistentDataPath);

@@ -36,6 +36,8 @@ namespace Slots.Tests
                 Until(() => Text(cm_kitchen + "m_fireRemainText") == "9craftsleft" && Text(cm_kitchen + "m_timeText").StartsWith("00:"));
                 Until(() => Text(cm_make + "Material_0/m_countText") == "<color=red>0</color>/2");
                 Until(() => Text(cm_bread + "m_unlockObj/m_elmCountsObj/m_countText") == "1");
+                // full again, the count shows it
+                Until(() => Text(cm_kitchen + "m_fireRemainText") == "10craftsleft", 5f);
 
                 Click(cm_make + "m_closeMakeUIBtn");
                 Click(cm_kitchen + "m_closeBtn");
@@ -67,6 +69,10 @@ namespace Slots.Tests
                 Until(() => Text("UIManager/m_topMenuUI/m_coinShowText") == "10040");
                 Until(() => Find(cm_storage + "m_goodsRoot/m_goodsParent/Goods_e_flour_oet") == null);
                 Until(() => Text(cm_sell + "m_elmCountText") == "0");
+                // after the last sale the list is empty
+                Click(cm_storage + "m_goodsRoot/m_goodsParent/Goods_e_egg_oet/SellBtn");
+                Click(cm_sell + "m_sellBtn");
+                Until(() => Find(cm_storage + "m_goodsRoot/m_goodsParent").transform.childCount == 0);
             }
         }
 

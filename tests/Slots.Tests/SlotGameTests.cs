@@ -5,14 +5,14 @@ using static Slots.Tests.GameRun;
 namespace Slots.Tests
 {
     /// <summary>the slot game's jobs from the main screen, against the server stand-in (seed 1 at bet 100:
-    /// no win, then a 5x win that turns to free ten spins)</summary>
+    /// no win, then a 6x win that turns to free ten spins)</summary>
     public class SlotGameTests
     {
         const string cm_play = "UIManager/m_gamePlayUI/";
 
-        static GameRun enter(int seed = 1)
+        static GameRun enter(int seed = 1, int startCoins = 10000)
         {
-            GameRun run = new GameRun(s => s.m_seed = seed);
+            GameRun run = new GameRun(s => { s.m_seed = seed; s.m_startCoins = startCoins; });
             run.UntilMainScreen();
             Click("UIManager/m_mainUI/m_enterSlotsGameBtn");
             Until(() => Active("UIManager/m_gamePlayUI") && RollerGroupII.Instance != null);
@@ -58,26 +58,30 @@ namespace Slots.Tests
                 spinWhenReady();
                 spinWhenReady();
                 Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj"));
-                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Click("UIManager/m_littleGameTipUI/m_littleGameTipObj/m_closeLittleGameCheckBtn");
                 Until(() => Active("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj"), 60f);
                 Until(() => GameGlobal.att_gameState == EGameState.e_none_gs && !Active("UIManager/m_littleGameTipUI"));
                 spinWhenReady();
                 spinWhenReady();
                 Until(() => Active("UIManager/m_upGradeUI"));
                 Click("UIManager/m_upGradeUI/m_collectBtn");
-                Until(() => Active("UIManager/m_littleGameTipUI/m_jackpotGameTipRoot"));
-                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj/m_jackpotGameTipRoot"));
+                Click("UIManager/m_littleGameTipUI/m_littleGameTipObj/m_closeLittleGameCheckBtn");
                 Until(() => Active("GameController/m_wheelGameObj"));
+                double before = GameGlobal.att_playerInfo.m_coin;
                 Assert.True(Program.Run("tap GameController/m_wheelGameObj/m_wheelBtn"));
                 Until(() => Active("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj"), 10f);
                 UnityEngine.Engine.RunFor(2.2f);
-                long prize = long.Parse(Text("UIManager/m_littleGameTipUI/m_littleGameSpine/m_coinsRollNum/m_numberText"));
+                long prize = long.Parse(Text("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj/m_littleGameSpine/m_coinsRollNum/m_numberText"));
                 int index = GameController.Instance.m_wheelGameObj.m_prizeList.IndexOf(prize);
                 Assert.True(index >= 0);
                 UnityEngine.Quaternion expected = UnityEngine.Quaternion.AngleAxis(-45f * index, UnityEngine.Vector3.forward);
                 UnityEngine.Quaternion shown = GameController.Instance.m_wheelGameObj.m_wheel.transform.localRotation;
                 Assert.True(System.Math.Abs(expected.z * shown.z + expected.w * shown.w) > 0.999f);
                 Until(() => !Active("GameController/m_wheelGameObj"));
+                Assert.Equal((before + prize).ToString(), Text("UIManager/m_topMenuUI/m_coinShowText"));
+                // the first spin after the wheel goes out
+                spinWhenReady();
             }
         }
 
@@ -108,10 +112,8 @@ namespace Slots.Tests
         [Fact]
         public void TooFewCoinsOpensNotEnoughCoinsWhichLeadsToTheShop()
         {
-            using (GameRun run = enter())
+            using (GameRun run = enter(startCoins: 50))
             {
-                Click(cm_play + "m_maxPullBtn");
-                GameGlobal.att_playerInfo.m_coin = 1500;
                 Click(cm_play + "SpinBtn");
                 Assert.True(Active("UIManager/m_notEnoughCoinsUI"));
                 UnityEngine.Engine.RunFor(1f);
@@ -177,17 +179,24 @@ namespace Slots.Tests
         [Fact]
         public void BigWinThenFreeTenSpinsRunByThemselves()
         {
-            using (GameRun run = enter())
+            // seed 77: no win, 6x into free ten, whose last spin wins too
+            using (GameRun run = enter(77))
             {
                 spin();
                 LaoHuJiRoundResultSt result = spinWhenReady();
                 Assert.True(result.m_mul >= 5);
                 Until(() => Active("UIManager/m_winRewardsUI"));
                 Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj"));
-                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Assert.False(Active("UIManager/m_littleGameTipUI/m_backMainCancelLittleGameTipObj/m_exitLittleGameBtn"));
+                Click("UIManager/m_littleGameTipUI/m_littleGameTipObj/m_closeLittleGameCheckBtn");
+                double before = GameGlobal.att_playerInfo.m_coin;
                 Until(() => Active(cm_play + "m_freeSpinCountText"));
                 Until(() => Text(cm_play + "m_freeSpinCountText") == "5/10", 30f);
                 Until(() => Active("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj"), 40f);
+                Assert.True(GameController.Instance.getLaohujiRoundResult().m_mul > 0);
+                UnityEngine.Engine.RunFor(2.2f);
+                // the finish panel rolls the sum of the free wins, the last one included
+                Assert.Equal((GameGlobal.att_playerInfo.m_coin - before).ToString(), Text("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj/m_littleGameSpine/m_coinsRollNum/m_numberText"));
                 Until(() => !Active("UIManager/m_littleGameTipUI"));
                 Assert.Equal(EGameState.e_none_gs, GameGlobal.att_gameState);
                 Assert.False(Active(cm_play + "m_freeSpinCountText"));
@@ -202,13 +211,25 @@ namespace Slots.Tests
                 spin();
                 spinWhenReady();
                 Until(() => Active("UIManager/m_littleGameTipUI/m_littleGameTipObj"));
-                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Click("UIManager/m_littleGameTipUI/m_littleGameTipObj/m_closeLittleGameCheckBtn");
                 Until(() => GameGlobal.att_gameState == EGameState.e_freeTen_gs && !RollerGroupII.Instance.getIsRolling());
                 Click("UIManager/m_topMenuUI/m_backMainBtn");
                 Until(() => Active("UIManager/m_littleGameTipUI/m_backMainCancelLittleGameTipObj"));
-                Click("UIManager/m_littleGameTipUI/m_continueLittleGameBtn");
+                Click("UIManager/m_littleGameTipUI/m_backMainCancelLittleGameTipObj/m_continueLittleGameBtn");
                 Until(() => RollerGroupII.Instance.getIsRolling());
                 Assert.True(Active("UIManager/m_gamePlayUI"));
+
+                // exit ends the free ten: the main screen shows the coins the free spins won, a new entry's spin takes the bet
+                Until(() => Text(cm_play + "m_freeSpinCountText") == "7/10" && !RollerGroupII.Instance.getIsRolling(), 20f);
+                Click("UIManager/m_topMenuUI/m_backMainBtn");
+                Click("UIManager/m_littleGameTipUI/m_backMainCancelLittleGameTipObj/m_exitLittleGameBtn");
+                Until(() => Active("UIManager/m_mainUI") && !Active("UIManager/m_gamePlayUI"));
+                double coins = GameGlobal.att_playerInfo.m_coin;
+                Assert.Equal(coins.ToString(), Text("UIManager/m_topMenuUI/m_coinShowText"));
+                Click("UIManager/m_mainUI/m_enterSlotsGameBtn");
+                Until(() => Active("UIManager/m_gamePlayUI") && RollerGroupII.Instance != null);
+                LaoHuJiRoundResultSt result = spinWhenReady();
+                Assert.Equal(coins + 100 * (result.m_mul - 1), GameGlobal.att_playerInfo.m_coin);
             }
             using (GameRun run = enter())
             {
@@ -253,7 +274,7 @@ namespace Slots.Tests
                 Assert.Equal(resId, GameController.Instance.getLaohujiRoundResult().m_resId);
                 Assert.False(RollerGroupII.Instance.getIsRolling());
                 // after the free spins auto spin goes on by itself
-                Click("UIManager/m_littleGameTipUI/m_closeLittleGameCheckBtn");
+                Click("UIManager/m_littleGameTipUI/m_littleGameTipObj/m_closeLittleGameCheckBtn");
                 Until(() => Active("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj"), 60f);
                 Until(() => GameGlobal.att_gameState == EGameState.e_none_gs && RollerGroupII.Instance.getIsRolling());
                 Assert.True(Active(cm_play + "SpinBtn/m_autoBtn"));

@@ -256,6 +256,7 @@ public class GameController : MonoBehaviour
         {
             //小游戏结算金额
             m_wheelGameGainCoins = (int)res.m_wheelGameCoin;
+            GameGlobal.att_playerInfo = res.m_gameSyncInfo.m_playerDataOwner;
 
             m_wheelGameObj.wheelCoins(res.m_wheelGameCoin);
 
@@ -662,6 +663,7 @@ public class GameController : MonoBehaviour
                     m_wheelStopNextStep = finishFreeTen;
 
                     m_remainFreeTenCount = -1;
+                    m_freeTenTotalCoins += (int)m_pullRes.m_coinChange;
                     UIManager.Instance.openFinishLittleGame(m_freeTenTotalCoins);
                 }
                 else if(GameGlobal.att_gameState == EGameState.e_wheel_gs)

@@ -151,7 +151,7 @@ public class PlayGameUI : MonoBehaviour
             onStopClick();
             return;
         }
-        if (!m_isPullValid || !m_isInteractive || RollerGroupII.Instance.getIsRolling() || GameGlobal.att_gameState != EGameState.e_none_gs)
+        if (!m_isPullValid || !m_isInteractive || RollerGroupII.Instance.getIsRolling() || GameGlobal.att_gameState == EGameState.e_freeTen_gs)
         {
             return;
         }

@@ -98,6 +98,8 @@ public class KinchenUI : MonoBehaviour
         {
             return;
         }
+        GameGlobal.att_KitchenFirePoint = res.m_firepoint;
+        updateFirePoint(res.m_firepoint, res.m_maxFirepoint);
         if (res.m_firepoint >= res.m_maxFirepoint)
         {
             m_timeText.enabled = false;
@@ -108,8 +110,6 @@ public class KinchenUI : MonoBehaviour
         m_timeText.gameObject.SetActive(true);
         m_timeText.enabled = true;
         m_timeText.text = string.Format("0{0}:{1}", min, sec);
-        GameGlobal.att_KitchenFirePoint = res.m_firepoint;
-        updateFirePoint(res.m_firepoint, res.m_maxFirepoint);
     }
 
     public void cleanKinchenData()

@@ -673,6 +673,7 @@ public class UIManager : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
 
         m_topMenuUI.enterMainUI();
+        changeTotalCoinShow();
         UIManager.Instance.openMainUI();
         UIManager.Instance.closeGameUI();
     }

@@ -20,10 +20,7 @@ public class StorageUI : MonoBehaviour
     public void initStorageUI(List<OneElementInfoSt> elmInfo)
     {
         m_elmInfoList = getValuableList(elmInfo);
-        if (m_elmInfoList.Count > 0)
-        {
-            m_goodsRoot.initGoodsRoot(m_elmInfoList);
-        }
+        m_goodsRoot.initGoodsRoot(m_elmInfoList);
     }
 
     /// <summary>
