@@ -14,9 +14,14 @@ namespace Slots.Tests
         {
             GameRun run = new GameRun(s => { s.m_seed = seed; s.m_startCoins = startCoins; });
             run.UntilMainScreen();
+            enterFromMain();
+            return run;
+        }
+
+        static void enterFromMain()
+        {
             Click("UIManager/m_mainUI/m_enterSlotsGameBtn");
             Until(() => Active("UIManager/m_gamePlayUI") && RollerGroupII.Instance != null);
-            return run;
         }
 
         static LaoHuJiRoundResultSt spin()
@@ -226,8 +231,7 @@ namespace Slots.Tests
                 Until(() => Active("UIManager/m_mainUI") && !Active("UIManager/m_gamePlayUI"));
                 double coins = GameGlobal.att_playerInfo.m_coin;
                 Assert.Equal(coins.ToString(), Text("UIManager/m_topMenuUI/m_coinShowText"));
-                Click("UIManager/m_mainUI/m_enterSlotsGameBtn");
-                Until(() => Active("UIManager/m_gamePlayUI") && RollerGroupII.Instance != null);
+                enterFromMain();
                 LaoHuJiRoundResultSt result = spinWhenReady();
                 Assert.Equal(coins + 100 * (result.m_mul - 1), GameGlobal.att_playerInfo.m_coin);
             }
