@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using ClientTcp;
 using InternalClient;
@@ -100,7 +102,8 @@ namespace Slots.Tests
             DmClient client = new DmClient();
             client.m_msgSendMode = mode;
             client.setSendIntervalTime(0);
-            client.setNetEventCallbackFunc((obj, id) => utf8((string)obj), (bs, id) => Encoding.UTF8.GetString(bs),
+            // null for what it cannot serialize, as GameClient's serializer for a type it does not know
+            client.setNetEventCallbackFunc((obj, id) => obj is string text ? utf8(text) : null, (bs, id) => Encoding.UTF8.GetString(bs),
                 () => connects[0]++, () => { }, m => received.Add(m));
             client.setSocketInfo("127.0.0.1", m_peer.att_port);
             client.startConnect();
@@ -129,7 +132,10 @@ namespace Slots.Tests
             client.appendSendMsg("refused", 0);
             client.appendSendMsg("after", 6);
             Assert.Equal("after", Encoding.UTF8.GetString(m_peer.Next().Item2));
-            client.closeConnect();
+
+            // a message the serializer cannot turn to bytes closes the connection
+            client.appendSendMsg(42, 13);
+            LoopbackPeer.RunUntil(() => { client.closeUpdate(); return !client.isConnected(); });
         }
 
         [Fact]
@@ -142,6 +148,7 @@ namespace Slots.Tests
             string longText = new string('a', 700) + "end";
             List<ClientTcp.MsgTypeObject> batch = new List<ClientTcp.MsgTypeObject>();
             batch.Add(new ClientTcp.MsgTypeObject { m_kObj = longText, m_shTypeID = 11 });
+            batch.Add(new ClientTcp.MsgTypeObject { m_kObj = 42, m_shTypeID = 13 });
             batch.Add(new ClientTcp.MsgTypeObject { m_kObj = "second", m_shTypeID = 12 });
             client.appendSendMsgRandom(batch);
 
@@ -151,7 +158,14 @@ namespace Slots.Tests
             Tuple<short, byte[]> second = m_peer.Next(20000);
             Assert.Equal(12, second.Item1);
             Assert.Equal("second", Encoding.UTF8.GetString(second.Item2));
-            client.closeConnect();
+
+            // the server drops the connection while a long message is still going out in pieces
+            client.setSendIntervalTime(10);
+            client.appendSendMsgRandom(new List<ClientTcp.MsgTypeObject> { new ClientTcp.MsgTypeObject { m_kObj = new string('b', 3000), m_shTypeID = 14 } });
+            System.Threading.Thread.Sleep(100);
+            m_peer.DropClient();
+            System.Threading.Thread.Sleep(300);
+            LoopbackPeer.RunUntil(() => { client.closeUpdate(); return !client.isConnected(); });
         }
 
         private AsyncClient connectAsync()
@@ -187,6 +201,23 @@ namespace Slots.Tests
             m_peer.DropClient();
             LoopbackPeer.RunUntil(() => c.m_closes == 1);
             Assert.False(c.isConnected());
+        }
+
+        [Fact]
+        public void UAsyncTcpClient_StopWhileTheConnectIsPendingReturnsAtOnce()
+        {
+            // a server whose accept queue is full leaves the next connect pending
+            using (Socket busy = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            using (Socket first = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+            {
+                busy.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+                busy.Listen(0);
+                first.Connect(busy.LocalEndPoint);
+                AsyncClient c = new GameObject("async").AddComponent<AsyncClient>();
+                c.startClient("127.0.0.1", ((IPEndPoint)busy.LocalEndPoint).Port);
+                Assert.True(System.Threading.Tasks.Task.Run(() => c.stopClient()).Wait(3000));
+                Assert.False(c.isConnected());
+            }
         }
 
         [Fact]

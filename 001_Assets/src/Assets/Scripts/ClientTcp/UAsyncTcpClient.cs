@@ -261,6 +261,8 @@ public class UAsyncTcpClient
 		{
 			if (m_clientSocket == null){return;}
 		
+			///还没连上的socket（比如连接还在进行）上的阻塞式轮询不会返回，只排空连上过的
+			bool wasConnected = m_clientSocket.Connected;
 			if (m_clientSocket.Connected)
 			{
 				try
@@ -283,7 +285,7 @@ public class UAsyncTcpClient
 
 			///阻塞式轮询socket是绝对必须的，因为要特别地对于高并发传输情况，这个socket在关闭的时候肯定是还没有close，这样确保其关闭了
 			
-			if (m_clientSocket.Poll(-1, SelectMode.SelectRead)) 
+			if (wasConnected && m_clientSocket.Poll(-1, SelectMode.SelectRead)) 
 			{
 			    while(true)
 			    {

@@ -815,7 +815,7 @@ namespace ClientTcp {
                 setNeedClose();
                 return false;
             }
-            if (mtbs.m_bsStream.Length == 0) {
+            if (mtbs.m_bsStream == null || mtbs.m_bsStream.Length == 0) {
                 DebugLog_AllPlatform.DebugLog.LogWarning("mtbs.m_bsStream.Length == 0");
                 setNeedClose();
                 return false;
@@ -935,7 +935,7 @@ namespace ClientTcp {
 
                         // 将消息序列化为字节流
                         byte[] tempMsg_bs = m_cbSerializeCallbackFunc(tempMsg.m_kObj, tempMsg.m_shTypeID);
-                        if(tempMsg_bs.Length > cm_maxMsgBodySize) {
+                        if(tempMsg_bs != null && tempMsg_bs.Length > cm_maxMsgBodySize) {
                             DebugLog_AllPlatform.DebugLog.LogWarning("消息体大小超过限制");
                             setNeedClose();
                             return;
@@ -985,7 +985,16 @@ namespace ClientTcp {
                         // 随机分包粘包传输
                         int thenDoSendCount_forRand = UnityEngine.Mathf.Min(1024, allMsgBs.Length - sendLen); // 当次要发送的数据的总大小
                         int thenSendLne = getRandomRangNum(1, UnityEngine.Mathf.Min(100 , thenDoSendCount_forRand));
-                        int sLen = m_clientSocket.Send(allMsgBs, startPos, thenSendLne, SocketFlags.None);  // 此次发送的长度
+                        int sLen = 0;  // 此次发送的长度
+                        try {
+                            sLen = m_clientSocket.Send(allMsgBs, startPos, thenSendLne, SocketFlags.None);
+                        } catch (System.Exception e) {
+                            if (m_exitFlag == false) {
+                                DebugLog_AllPlatform.DebugLog.LogWarning("send failed : " + e);
+                                setNeedClose();
+                            }
+                            return;
+                        }
 
                         // 检查此次发送是否正确
                         if (sLen != thenSendLne) {
