@@ -48,7 +48,10 @@ public static class Program
         {
             case "quit": return false;
             case "show": Console.Write(Show()); break;
-            case "wait": Engine.RunFor(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+            case "wait":
+                done = float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds);
+                if (done) Engine.RunFor(seconds);
+                break;
             case "click": done = EventSystem.Click(target); break;
             case "press": done = EventSystem.PointerDown(target); break;
             case "release": done = EventSystem.PointerUp(target); break;

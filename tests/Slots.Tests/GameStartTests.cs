@@ -18,6 +18,8 @@ namespace Slots.Tests
                 Assert.Equal("连接状态：已连接", Text("ClientSample/m_netConnectStateText"));
                 Assert.Contains("金币：10000", Text("ClientSample/m_playerInfoText"));
                 Assert.Contains("用户名：" + SystemInfo.deviceUniqueIdentifier, Text("ClientSample/m_playerInfoText"));
+                // a wait without its seconds is reported and the start goes on
+                Assert.True(Program.Run("wait"));
             }
         }
 
