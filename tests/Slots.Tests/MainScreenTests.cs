@@ -102,8 +102,13 @@ namespace Slots.Tests
                 Assert.True(Active("UIManager/m_mainUI/Title/en") && !Active("UIManager/m_mainUI/Title/ch"));
                 Assert.True(Active("UIManager/m_mainUI/Logo/en") && !Active("UIManager/m_mainUI/Logo/ch"));
 
+                // asked twice before the logout: one logout, and the new login stays
+                Click(cm_setting + "m_fbUserBtn");
                 Click(cm_setting + "m_fbUserBtn");
                 Until(() => GameGlobal.att_reqLoginUserType == EUserType.e_FBUser && GameGlobal.att_isLogin);
+                UnityEngine.Engine.RunFor(1.5f);
+                Assert.True(GameGlobal.att_isLogin);
+                Assert.Single(run.m_log, line => line == "send msg : e_Logout");
                 Click(cm_setting + "m_guestBtn");
                 Until(() => GameGlobal.att_reqLoginUserType == EUserType.e_Guest && GameGlobal.att_isLogin);
                 Assert.Equal(EUserType.e_Guest, PlayerData.GetLastUserType());

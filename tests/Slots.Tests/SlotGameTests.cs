@@ -80,7 +80,7 @@ namespace Slots.Tests
                 long prize = long.Parse(Text("UIManager/m_littleGameTipUI/m_finishLittleGameTipObj/m_littleGameSpine/m_coinsRollNum/m_numberText"));
                 int index = GameController.Instance.m_wheelGameObj.m_prizeList.IndexOf(prize);
                 Assert.True(index >= 0);
-                UnityEngine.Quaternion expected = UnityEngine.Quaternion.AngleAxis(-45f * index, UnityEngine.Vector3.forward);
+                UnityEngine.Quaternion expected = UnityEngine.Quaternion.AngleAxis(45f * index, UnityEngine.Vector3.forward);
                 UnityEngine.Quaternion shown = GameController.Instance.m_wheelGameObj.m_wheel.transform.localRotation;
                 Assert.True(System.Math.Abs(expected.z * shown.z + expected.w * shown.w) > 0.999f);
                 Until(() => !Active("GameController/m_wheelGameObj"));
@@ -245,7 +245,8 @@ namespace Slots.Tests
         [Fact]
         public void LevelUpListsTheUnlocksAndCollectAddsTheReward()
         {
-            using (GameRun run = enter())
+            // seed 4: the first spin wins nothing and collects nothing
+            using (GameRun run = enter(4))
             {
                 Click(cm_play + "m_maxPullBtn");
                 spin();
@@ -258,6 +259,17 @@ namespace Slots.Tests
                 Click("UIManager/m_upGradeUI/m_collectBtn");
                 Assert.Equal("13000", Text("UIManager/m_topMenuUI/m_coinShowText"));
                 Assert.False(Active("UIManager/m_upGradeUI"));
+
+                // the cake, now unlocked, lacks materials; the bread opened after it can be made
+                const string cm_goods = "UIManager/m_kinchenUI/m_goodsRoot/m_pageParentObj/Page_0/";
+                Click("UIManager/m_topMenuUI/m_backMainBtn");
+                Until(() => Active("UIManager/m_mainUI"));
+                Click("UIManager/m_mainUI/m_openKitchenBtn");
+                Until(() => Active("UIManager/m_kinchenUI") && !Active("UIManager/m_loadingUI"));
+                Click(cm_goods + "Item_1/m_openMakeBtn");
+                Assert.True(Active("UIManager/m_kinchenUI/m_makeRoot/m_disableComposeImg"));
+                Click(cm_goods + "Item_0/m_openMakeBtn");
+                Assert.False(Active("UIManager/m_kinchenUI/m_makeRoot/m_disableComposeImg"));
             }
         }
 

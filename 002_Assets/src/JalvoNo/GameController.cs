@@ -77,7 +77,7 @@ public class GameController : MonoBehaviour
         switch (GameGlobal.att_gameState)
         {
             case EGameState.e_freeTen_gs:
-                if (!RollerGroupII.Instance.getIsRolling() && m_remainFreeTenCount < cm_totalFreeTenCount)
+                if (!RollerGroupII.Instance.getIsRolling() && m_remainFreeTenCount >= 0 && m_remainFreeTenCount < cm_totalFreeTenCount)
                 {
                     startFreeTen();
                 }
@@ -136,6 +136,8 @@ public class GameController : MonoBehaviour
     void updatePullLimit()
     {
         m_limitInfo = m_pullRes.m_pourLimitInfo;
+        // 新区间变短时，步进落回区间内
+        m_currentStepIndex = Mathf.Min(m_currentStepIndex, m_limitInfo.m_pourValueList.Count - 1);
     }
 
     public void setIsNeedUpGrade(ExpUpdateRes res)

@@ -367,7 +367,7 @@ public class ClientSample : MonoBehaviour
         {
             yield return new WaitForSeconds(cm_waitTime);
 
-            register(GameGlobal.att_playerName, GameGlobal.att_playerName, GameGlobal.att_playerName, GameGlobal.att_nickName);
+            register(GameGlobal.att_playerName, PlayerData.GetFTokenString(), PlayerData.GetFTokenString(), GameGlobal.att_nickName);
         }
     }
 

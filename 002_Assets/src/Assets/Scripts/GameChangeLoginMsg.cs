@@ -33,7 +33,11 @@ public class GameChangeLoginMsg : MonoBehaviour
 
     void genUserInfo()
     {
-        // 登出成功后按 att_wantToBeType 登录；还没登录就等登录上再登出
+        // 登出成功后按 att_wantToBeType 登录；还没登录就等登录上再登出（已在等就换成这一个）
+        if (m_waitFBLoginFixedTimer != null)
+        {
+            DestroyImmediate(m_waitFBLoginFixedTimer);
+        }
         m_waitFBLoginFixedTimer = FixedTimer.CreateFixedTimer(0.5f, waitUntilConnected, FixedTimer.ERunUpdatePlacement.e_update, "WaitChangeLogin");
     }
 

@@ -37,7 +37,7 @@ public class KinchenGoodsRoot : MonoBehaviour {
 
 
     /// <summary>
-    /// 通过type返回对应的元素（type为1代表索引为0的元素）
+    /// 通过type返回对应的元素（列表已按解锁等级排序，按type查找）
     /// </summary>
     public OneElementInfoSt getValuableElmInfoByType(ELaoHuJiElementType type)
     {
@@ -46,7 +46,7 @@ public class KinchenGoodsRoot : MonoBehaviour {
             DebugLog.LogWarning("元素数据为空");
             return null;
         }
-        return m_valuableElmList[((int)type )- 1];
+        return m_valuableElmList.Find(elm => elm.m_elementType == type);
     }
 
     
@@ -57,7 +57,7 @@ public class KinchenGoodsRoot : MonoBehaviour {
             DebugLog.LogWarning("元素数据为空");
             return 0;
         }
-        return m_valuableElmList[((int)type - 1)].m_count;
+        return m_valuableElmList.Find(elm => elm.m_elementType == type).m_count;
     }
 
     /// <summary>

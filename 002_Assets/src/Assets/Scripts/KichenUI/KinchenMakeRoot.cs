@@ -58,7 +58,7 @@ public class KinchenMakeRoot : MonoBehaviour {
         }
         for (int i = 0; i < m_makeNeedMatList.Count; i++)
         {
-            if (!m_makeNeedMatList[i].m_isEnough)
+            if (m_makeNeedMatList[i].gameObject.activeSelf && !m_makeNeedMatList[i].m_isEnough)
             {
                 m_disableComposeImg.gameObject.SetActive(true);
                 return;

@@ -30,7 +30,7 @@ public class GameClient : DmClientByteStreamBase
 
     //心跳超时计时器
     private const float cm_heartbeatOvertime = 6;
-    private float m_accumSecForHbOvertime;  //累积时间（清0机制：收到心跳 || 超时断开）
+    private float m_accumSecForHbOvertime;  //累积时间（清0机制：连接上 || 收到心跳 || 超时断开）
 
     //网络延时（秒）
     private float m_delaySec = -1;
@@ -113,6 +113,7 @@ public class GameClient : DmClientByteStreamBase
     {
         //连接
         m_isConnected = true;
+        m_accumSecForHbOvertime = 0;
 
         DebugLog.Log("---------- onConnect");
         this.gameObject.name = "ToLoginSerClient_IsConned[_]";

@@ -19,7 +19,8 @@ public class Wheel : MonoBehaviour
     public void rotateTo(int index, int count)
     {
         m_startAngle = m_angle % 360f;
-        m_targetAngle = 360f * m_turns + 360f / count * index;
+        // 格子顺时针排列，转盘顺时针转：第index格要少转index格才停在指针下
+        m_targetAngle = 360f * m_turns - 360f / count * index;
         m_accumTime = 0f;
         m_isRotating = true;
     }
