@@ -36,8 +36,8 @@ namespace ClientTcp {
         private const int cm_msgHeadLen = 4;                                               // 消息头的长度。它包含2个short，一个是消息名，一个是消息类型。short占用2个字节，所以为4
         private const int cm_msgSizeLen = 2;                                               // 消息大小占用两个字节
         private const int cm_msgTypeLen = 2;                                               // 消息类型占用两个字节
-        private const int cm_maxMsgBodySize = 32767;                                       // 消息体的最大值为Int16的最大值
-        private const int cm_maxSocketSendBuferSize = 2 * 1024 * 1024;                     // socket的缓冲区最大长度
+        private const int cm_maxMsgBodySize = Int16.MaxValue;                                    // 消息体的最大值为Int16的最大值
+        private const int cm_maxSocketSendBufferSize = 2 * 1024 * 1024;                     // socket的缓冲区最大长度
 
         private System.Net.Sockets.Socket m_clientSocket = null;                     // 基础的socket
         private Thread m_threadForConnect = null;                                    // 建立连接的线程
@@ -62,7 +62,7 @@ namespace ClientTcp {
         // get方法
         public long getIdentity() { return (long)m_clientSocket.Handle; }           //获取身份标识(这是一个唯一值)
         public EndPoint getLocalEndPoint() { return m_clientSocket.LocalEndPoint; } //获取本地节点
-        public EndPoint getRemotEndPoint() { return m_clientSocket.RemoteEndPoint; }//获取远程节点
+        public EndPoint getRemoteEndPoint() { return m_clientSocket.RemoteEndPoint; }//获取远程节点
 
         //---------------------------------------------------------------------------------------------------------------------
         public void msgUpdate() {    
@@ -91,7 +91,7 @@ namespace ClientTcp {
 
         //--------------------------------------------------------------------------------------------------------------------- 
         // 将收到的字节消息转化为字节流消息
-        public void msgUpdate_ByteSteam() { 
+        public void msgUpdate_ByteStream() { 
             if(!isConnected()) {
                 return;
             }
@@ -258,7 +258,7 @@ namespace ClientTcp {
                 m_clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             }
 
-            m_clientSocket.SendBufferSize = 64 * 1024;   // 固定发送缓冲区（Linux会自动增长到超过cm_maxSocketSendBuferSize）
+            m_clientSocket.SendBufferSize = 64 * 1024;   // 固定发送缓冲区（Linux会自动增长到超过cm_maxSocketSendBufferSize）
             m_threadForConnect = new Thread(callback_connect);
             m_threadForConnect.IsBackground = true;
             m_threadForConnect.Start();
@@ -283,14 +283,14 @@ namespace ClientTcp {
                 {
                     byte[] chs = new byte[1];
                     while (true) {
-                        int rightLen = 0;
+                        int recvLen = 0;
                         try {
-                            rightLen = m_clientSocket.Receive(chs);
+                            recvLen = m_clientSocket.Receive(chs);
                         } catch {
-                            rightLen = 0;
+                            recvLen = 0;
                         }
 
-                        if (rightLen == 0 ) {
+                        if (recvLen == 0 ) {
                             break;
                         }
                         Thread.Sleep(1);
@@ -343,7 +343,7 @@ namespace ClientTcp {
                 return;
             }
 
-            if (m_clientSocket.SendBufferSize > cm_maxSocketSendBuferSize) {
+            if (m_clientSocket.SendBufferSize > cm_maxSocketSendBufferSize) {
                 setNeedClose();
                 return;
             }
@@ -375,7 +375,7 @@ namespace ClientTcp {
                 return;
             }
 
-            if(m_clientSocket.SendBufferSize > cm_maxSocketSendBuferSize) {
+            if(m_clientSocket.SendBufferSize > cm_maxSocketSendBufferSize) {
                 setNeedClose();
                 return;
             }
@@ -413,7 +413,7 @@ namespace ClientTcp {
                 return;
             }
 
-            if (m_clientSocket.SendBufferSize > cm_maxSocketSendBuferSize) {
+            if (m_clientSocket.SendBufferSize > cm_maxSocketSendBufferSize) {
                 setNeedClose();
                 return;
             }
@@ -508,7 +508,7 @@ namespace ClientTcp {
                 }
                 //尝试连接
                 try {
-                    m_clientSocket.Connect(m_ipAddress, (int)m_port);
+                    m_clientSocket.Connect(m_ipAddress, m_port);
                 } catch (System.Exception e) {
                     DebugLog_AllPlatform.DebugLog.LogWarning("connect failed : " + e);
                     setNeedClose();
@@ -835,13 +835,13 @@ namespace ClientTcp {
             {
                 System.Array.Copy(msgSizeBs, 0, allMsgBs, 0, cm_msgSizeLen);
                 System.Array.Copy(msgTypeBs, 0, allMsgBs, cm_msgSizeLen, cm_msgTypeLen);
-                System.Array.Copy(mtbs.m_bsStream, 0, allMsgBs, 4, msgLen);
+                System.Array.Copy(mtbs.m_bsStream, 0, allMsgBs, cm_msgHeadLen, msgLen);
             }
 
             // == 分帧 == 
             int transitionCount = allMsgBs.Length / cm_msgOnceTransitionMaxSize + 1;    // 能够传输的次数
             int transitionModCount = allMsgBs.Length % cm_msgOnceTransitionMaxSize;     // 单次传输的消息大小
-            object[] msgTypes = new object[transitionCount];
+            byte[][] msgFrames = new byte[transitionCount][];
             int t_copyStartPos = 0;  // 复制消息的起始位置
             for (int i = 0; i < transitionCount; ++i) {
                 // 计算此次要复制的消息大小
@@ -853,8 +853,8 @@ namespace ClientTcp {
                 }
 
                 // 复制消息
-                msgTypes[i] = new byte[t_copySize];
-                System.Array.Copy(allMsgBs, t_copyStartPos, (byte[])msgTypes[i], 0, t_copySize);
+                msgFrames[i] = new byte[t_copySize];
+                System.Array.Copy(allMsgBs, t_copyStartPos, msgFrames[i], 0, t_copySize);
 
 
                 t_copyStartPos += t_copySize;
@@ -868,7 +868,7 @@ namespace ClientTcp {
                     return false;
                 }
 
-                byte[] tempMsgByteStream = (byte[])msgTypes[i];
+                byte[] tempMsgByteStream = msgFrames[i];
                 try {
                     //发送
                     sendLen += m_clientSocket.Send(tempMsgByteStream);
@@ -894,7 +894,7 @@ namespace ClientTcp {
 
         //---------------------------------------------------------------------------------------------------------------------
         // 得到在min和max直接的随机整数
-        private int getRandomRangNum(int min , int max) {
+        private int getRandomRangeNum(int min , int max) {
             if(min >= max) {
                 return min;
             }
@@ -945,11 +945,11 @@ namespace ClientTcp {
                             //构造头部信息 : 2个字节的消息名长度 + 2个自己的消息类型 + 消息体
                             byte[] msgSizeBs = Int16ToByteStream((Int16)tempMsg_bs.Length);
                             byte[] msgTypeBs = Int16ToByteStream(tempMsg.m_shTypeID);
-                            byte[] allMsgBsTo = new Byte[4 + tempMsg_bs.Length];    // 此次传输的字节数组
+                            byte[] allMsgBsTo = new Byte[cm_msgHeadLen + tempMsg_bs.Length];    // 此次传输的字节数组
                             {
                                 System.Array.Copy(msgSizeBs, 0, allMsgBsTo, 0, cm_msgSizeLen);
                                 System.Array.Copy(msgTypeBs, 0, allMsgBsTo, cm_msgSizeLen, cm_msgTypeLen);
-                                System.Array.Copy(tempMsg_bs, 0, allMsgBsTo, 4, tempMsg_bs.Length);
+                                System.Array.Copy(tempMsg_bs, 0, allMsgBsTo, cm_msgHeadLen, tempMsg_bs.Length);
                             }
 
                             // 将此次传输的字节数组追加到所有字节数组的后面
@@ -984,10 +984,10 @@ namespace ClientTcp {
 
                         // 随机分包粘包传输
                         int thenDoSendCount_forRand = UnityEngine.Mathf.Min(1024, allMsgBs.Length - sendLen); // 当次要发送的数据的总大小
-                        int thenSendLne = getRandomRangNum(1, UnityEngine.Mathf.Min(100 , thenDoSendCount_forRand));
+                        int thenSendLen = getRandomRangeNum(1, UnityEngine.Mathf.Min(100 , thenDoSendCount_forRand));
                         int sLen = 0;  // 此次发送的长度
                         try {
-                            sLen = m_clientSocket.Send(allMsgBs, startPos, thenSendLne, SocketFlags.None);
+                            sLen = m_clientSocket.Send(allMsgBs, startPos, thenSendLen, SocketFlags.None);
                         } catch (System.Exception e) {
                             if (m_exitFlag == false) {
                                 DebugLog_AllPlatform.DebugLog.LogWarning("send failed : " + e);
@@ -997,8 +997,8 @@ namespace ClientTcp {
                         }
 
                         // 检查此次发送是否正确
-                        if (sLen != thenSendLne) {
-                            DebugLog_AllPlatform.DebugLog.LogWarning("sendLen != thenSendLne");
+                        if (sLen != thenSendLen) {
+                            DebugLog_AllPlatform.DebugLog.LogWarning("sendLen != thenSendLen");
                             setNeedClose();
                         }
 

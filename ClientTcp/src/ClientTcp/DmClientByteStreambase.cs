@@ -63,9 +63,9 @@ namespace ClientTcp
         {
             return m_port;
         }
-        public EndPoint getRomotEntPoint()
+        public EndPoint getRemoteEndPoint()
         {
-            return m_clientSocket.getRemotEndPoint();
+            return m_clientSocket.getRemoteEndPoint();
         }
         public long getIdentity()
         {
@@ -134,7 +134,7 @@ namespace ClientTcp
             
             m_clientSocket.closeUpdate();
             reconnectProcess();
-            m_clientSocket.msgUpdate_ByteSteam();
+            m_clientSocket.msgUpdate_ByteStream();
         }
 
         virtual protected void OnDestroy()
