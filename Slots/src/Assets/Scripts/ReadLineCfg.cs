@@ -7,7 +7,7 @@ public class ReadLineCfg : MonoBehaviour
 {
     public static ReadLineCfg Instance = null;
 
-    List<List<int>> m_lineSameleList = new List<List<int>>();
+    List<List<int>> m_lineSampleList = new List<List<int>>();
 
     void Awake()
     {
@@ -29,20 +29,20 @@ public class ReadLineCfg : MonoBehaviour
     public void loadCfg()
     {
         DebugLog_AllPlatform.DebugLog.Log("开始载入配置");
-        m_lineSameleList.Clear();
+        m_lineSampleList.Clear();
 
         getXmlResult();
     }
 
     public List<int> getLineSample(int index)
     {
-        if (index < 0 || index >= m_lineSameleList.Count)
+        if (index < 0 || index >= m_lineSampleList.Count)
         {
             DebugLog_AllPlatform.DebugLog.LogError("查询的line index 不符合配置长度");
             return null;
         }
 
-        return m_lineSameleList[index];
+        return m_lineSampleList[index];
     }
 
     void getXmlResult()
@@ -52,25 +52,22 @@ public class ReadLineCfg : MonoBehaviour
 
     IEnumerator readXml()
     {
-        string path = string.Empty;
-        string _path = System.IO.Path.Combine(Application.streamingAssetsPath, "LineSample_30.xml");
-        path = _path;
+        string path = System.IO.Path.Combine(Application.streamingAssetsPath, "LineSample_30.xml");
 
         WWW www = new WWW(path);
         yield return www;
 
         if (www.isDone)
         {
-            List<LineSample> lineSampleList = null;
-            lineSampleList = MiscAndTools.Helper.Deserialize<List<LineSample>>(typeof(List<LineSample>), www.text);
+            List<LineSample> lineSampleList = MiscAndTools.Helper.Deserialize<List<LineSample>>(typeof(List<LineSample>), www.text);
 
             for (int i = 0; i < lineSampleList.Count; i++)
             {
                 List<int> listNumber = lineSampleList[i].ChangeToList();
-                m_lineSameleList.Add(listNumber);
+                m_lineSampleList.Add(listNumber);
             }
 
-            DebugLog_AllPlatform.DebugLog.Log("load line cfg success! count: " + m_lineSameleList.Count);
+            DebugLog_AllPlatform.DebugLog.Log("load line cfg success! count: " + m_lineSampleList.Count);
         }
         else
         {

@@ -20,11 +20,10 @@ public class DisConnectUI : MonoBehaviour
 
 	public DisConnectUI()
 	{
-		List<string> showList = new List<string>();
-		showList.Add(".");
-		showList.Add("..");
-		showList.Add("...");
-		m_connectShowList = showList;
+		m_connectShowList = new List<string>();
+		m_connectShowList.Add(".");
+		m_connectShowList.Add("..");
+		m_connectShowList.Add("...");
 	}
 
 	public void initTip(GameDeclare.EDisConnectType type){

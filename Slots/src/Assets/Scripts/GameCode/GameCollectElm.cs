@@ -54,7 +54,7 @@ public class GameCollectElm : MonoBehaviour
 		img.gameObject.SetActive(true);
 		FlyTest flyTest = img.gameObject.AddComponent<FlyTest>();
 		flyTest.initFlyPath(img.rectTransform.anchoredPosition, m_flyPathList, true);
-		flyTest.m_onFlyFinish = new System.Action(finishFly);
+		flyTest.m_onFlyFinish = finishFly;
 
 		if(index == 0){
 			img.GetComponent<Animator>().enabled = true;
