@@ -13,7 +13,7 @@ public class MultiLanImage : MonoBehaviour
     private GameDeclare.ELanguage m_lan = GameDeclare.ELanguage.e_ch;
 
 
-    public virtual void setText(List<Sprite> mulLanSpContentList)
+    public virtual void setSprite(List<Sprite> mulLanSpContentList)
     {
         if (mulLanSpContentList.Count != m_imageCmpList.Count)
         {

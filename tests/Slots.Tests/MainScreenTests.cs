@@ -270,7 +270,7 @@ namespace Slots.Tests
                 Find("UIManager/m_mainUI/Title").GetComponent<MultiLanText>().setText(new System.Collections.Generic.List<string> { "欢迎", "Welcome" });
                 Assert.Equal("Welcome", en.text);
                 Sprite logo = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-                Find("UIManager/m_mainUI/Logo").GetComponent<MultiLanImage>().setText(new System.Collections.Generic.List<Sprite> { logo, logo });
+                Find("UIManager/m_mainUI/Logo").GetComponent<MultiLanImage>().setSprite(new System.Collections.Generic.List<Sprite> { logo, logo });
                 Assert.Same(logo, Find("UIManager/m_mainUI/Logo/en").GetComponent<UnityEngine.UI.Image>().sprite);
 
                 Click("UIManager/m_mainUI/m_openProducerBtn");

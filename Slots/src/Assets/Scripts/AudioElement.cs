@@ -40,10 +40,10 @@ public class AudioElement : MonoBehaviour
         {
             clipLen = m_audioSource.clip.length;
         }
-        StartCoroutine(destorySelf(clipLen));
+        StartCoroutine(destroySelf(clipLen));
     }
 
-    IEnumerator destorySelf(float clipLen)
+    IEnumerator destroySelf(float clipLen)
     {
         yield return new WaitForSeconds(clipLen);
 

@@ -73,7 +73,7 @@ public class GameController : MonoBehaviour
 
 
         /* 游戏内容恢复状态 */
-        RollerGroupII.Instance.setEnergyProgross(GameGlobal.att_speicalPointSt);
+        RollerGroupII.Instance.setEnergyProgress(GameGlobal.att_speicalPointSt);
         switch (GameGlobal.att_gameState)
         {
             case EGameState.e_freeTen_gs:
@@ -342,7 +342,7 @@ public class GameController : MonoBehaviour
         // 同飞屏幕元素 时间
         yield return new WaitForSeconds(1.5f);
 
-        m_rollerGroupGo.setEnergyProgross(m_pullRes.m_speicalPointInfo);
+        m_rollerGroupGo.setEnergyProgress(m_pullRes.m_speicalPointInfo);
     }
     #endregion 飞屏幕元素 能量变化
 
@@ -390,20 +390,20 @@ public class GameController : MonoBehaviour
         }
 
         
-        int spinStartIndex = 0;
+        int lineQuadIndex = 0;
         foreach (LaoHuJiSingleLineGoalInfoSt info in m_pullRes.m_roundResult.m_goalInfoList)
         {
             //先根据中奖格数初始化名称
             if (info.m_goalPosList.Count >= 3)
             {
-                m_lineQuadList[spinStartIndex].setValuableSpine(info.m_goalPosList);
+                m_lineQuadList[lineQuadIndex].setValuableSpine(info.m_goalPosList);
             }
             else
             {
                 DebugLog.LogWarning("一条线上中的花色个数 < 3");
             }
 
-            spinStartIndex++;
+            lineQuadIndex++;
         }
     }
 
@@ -577,7 +577,7 @@ public class GameController : MonoBehaviour
         }
         else
         {
-            nomalShowFunc();
+            normalShowFunc();
             AudioMng.Instance.toggleMainAudio(GameDeclare.ESoundState.e_open);
         }
     }
@@ -591,12 +591,12 @@ public class GameController : MonoBehaviour
 
     private void judgeUpgrade()
     {
-        m_wheelStopNextStep = judegTenFreeAndWheelGame;
+        m_wheelStopNextStep = judgeTenFreeAndWheelGame;
 
         if (m_expUpdateRes == null)
         {
             DebugLog.LogWarning("expUpGradeRes is null");
-            judegTenFreeAndWheelGame();
+            judgeTenFreeAndWheelGame();
             return;
         }
 
@@ -615,7 +615,7 @@ public class GameController : MonoBehaviour
     }
     
 
-    void judegTenFreeAndWheelGame()
+    void judgeTenFreeAndWheelGame()
     {
         switch (m_pullRes.m_gameState)
         {
@@ -656,7 +656,7 @@ public class GameController : MonoBehaviour
 
                 GameGlobal.att_gameState = EGameState.e_wheel_gs;
                 UIManager.Instance.openLittleGameCheckTipUI();
-                UIManager.Instance.setPullBtnInteraciveState(false);
+                UIManager.Instance.setPullBtnInteractiveState(false);
                 break;
             case EGameState.e_none_gs:
                 if (GameGlobal.att_gameState == EGameState.e_freeTen_gs)
@@ -713,7 +713,7 @@ public class GameController : MonoBehaviour
         UIManager.Instance.setPullBtnThreeState(UIManager.Instance.getPullLittleGameBeforeState());
     }
 
-    void nomalShowFunc()
+    void normalShowFunc()
     {
         m_wheelStopNextStep = judgeUpgrade;
 
@@ -755,7 +755,7 @@ public class GameController : MonoBehaviour
         m_wheelGameObj.gameObject.SetActive(false);
         m_wheelGameGainCoins = 0;
 
-        UIManager.Instance.setPullBtnInteraciveState(true);
+        UIManager.Instance.setPullBtnInteractiveState(true);
         UIManager.Instance.changeTotalCoinShow();
         
         if (UIManager.Instance.getPullLittleGameBeforeState() == PullBtn.EStateDisplay.e_autoDisp)

@@ -96,10 +96,10 @@ public class GameNomalLoginMsg : MonoBehaviour
     }
     #endregion 用于改变昵称的操作登陆
 
-    public void guestLogin(string name, string passward)
+    public void guestLogin(string name, string password)
     {
         GameGlobal.att_playerName = name;
-        GameGlobal.att_password = passward;
+        GameGlobal.att_password = password;
 
         DebugLog.Log("login: name: " + GameGlobal.att_playerName);
 
@@ -110,7 +110,7 @@ public class GameNomalLoginMsg : MonoBehaviour
         //账号登录
         LoginReq req = new LoginReq();
         req.m_name = name;
-        req.m_password = passward;
+        req.m_password = password;
         req.m_userType = EUserType.e_Guest;
         GameClient.Instance.sendMsgObj(req, (short)req.m_typeID);
     }
@@ -143,7 +143,7 @@ public class GameNomalLoginMsg : MonoBehaviour
 
 
     string m_fbUserID = string.Empty;
-    public void fbServerLogin(string fbUserId, string deciveName)
+    public void fbServerLogin(string fbUserId, string deviceName)
     {
         DebugLog.Log("FB Login: userID: " + fbUserId);
 
@@ -155,7 +155,7 @@ public class GameNomalLoginMsg : MonoBehaviour
 
         LoginReq req = new LoginReq();
         req.m_name = fbUserId;
-        req.m_gusetName = deciveName;
+        req.m_gusetName = deviceName;
         req.m_userType = EUserType.e_FBUser;
         GameClient.Instance.sendMsgObj(req, (short)req.m_typeID);
     }
@@ -166,8 +166,8 @@ public class GameNomalLoginMsg : MonoBehaviour
         yield return new WaitForSeconds(time);
 
         DebugLog.Log("-----fbServerLoginWait: fb userID: " + m_fbUserID);
-        string deciveName = SystemInfo.deviceUniqueIdentifier;
-        fbServerLogin(m_fbUserID, deciveName);
+        string deviceName = SystemInfo.deviceUniqueIdentifier;
+        fbServerLogin(m_fbUserID, deviceName);
     }
 
     void waitUntilConnected()
@@ -177,8 +177,8 @@ public class GameNomalLoginMsg : MonoBehaviour
         {
             UnityEngine.Object.DestroyImmediate(m_waitFBLoginFixedTimer);
 
-            string deciveName = SystemInfo.deviceUniqueIdentifier;
-            fbServerLogin(m_fbUserID, deciveName);
+            string deviceName = SystemInfo.deviceUniqueIdentifier;
+            fbServerLogin(m_fbUserID, deviceName);
             GameClient.Instance.setIsAllowLoginWhenConnectState(true);
         }
     }

@@ -75,7 +75,7 @@ public class PlayGameUI : MonoBehaviour
         m_pullBtn.setState(state == EPullBtnState.e_rollable ? PullBtn.EStateDisplay.e_startDisp : PullBtn.EStateDisplay.e_stopDisp);
     }
 
-    public void setPullBtnInteraciveState(bool state)
+    public void setPullBtnInteractiveState(bool state)
     {
         m_isInteractive = state;
     }

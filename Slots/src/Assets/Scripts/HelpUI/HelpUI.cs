@@ -43,12 +43,12 @@ public class HelpUI : MonoBehaviour {
 
     private Toggle CreateToggle()
     {
-        Toggle go = Instantiate(m_togglePrefab);
-        go.gameObject.SetActive(true);
-        go.transform.SetParent(m_toggleParentObj.transform);
-        go.transform.localScale = Vector3.one;
-        go.transform.localPosition = Vector3.zero;
-        return go;
+        Toggle toggle = Instantiate(m_togglePrefab);
+        toggle.gameObject.SetActive(true);
+        toggle.transform.SetParent(m_toggleParentObj.transform);
+        toggle.transform.localScale = Vector3.one;
+        toggle.transform.localPosition = Vector3.zero;
+        return toggle;
     }
 
     private void closeHelp()

@@ -59,7 +59,7 @@ public class KinchenUI : MonoBehaviour
         }      
     }
 
-    public void showFireReaminShow()
+    public void showFireRemainShow()
     {
         if (!gameObject.activeSelf)
         {
@@ -140,7 +140,7 @@ public class KinchenUI : MonoBehaviour
         return m_goodsSprites[((int)type)-1];
     }
 
-    public int getElmCountByCount(ELaoHuJiElementType type)
+    public int getElmCountByType(ELaoHuJiElementType type)
     {
         if (type == ELaoHuJiElementType.e_none_oet)
         {
@@ -150,7 +150,7 @@ public class KinchenUI : MonoBehaviour
         return m_goodsRoot.getElmCountByType(type);
     }
 
-    void closeKintenUI()
+    void closeKinchenUI()
     {
         StartCoroutine(hideWait());
         UIManager.Instance.closeKinchenUI();
@@ -176,7 +176,7 @@ public class KinchenUI : MonoBehaviour
 
     private void Start()
     {
-        m_closeBtn.onClick.AddListener(closeKintenUI);
+        m_closeBtn.onClick.AddListener(closeKinchenUI);
         m_fireSliderRollNum.m_onFinishRoll = showFireValue;
     }
 

@@ -8,7 +8,7 @@ public class LoadingUI : MonoBehaviour {
 
     public SkeletonGraphic m_loadingSpine;
 
-    private const float m_openWaitTime = 1;
+    private const float cm_openWaitTime = 1;
 
     public void openLoadingUI()
     {
@@ -25,7 +25,7 @@ public class LoadingUI : MonoBehaviour {
 
     IEnumerator openCloud()
     {
-        yield return new WaitForSeconds(m_openWaitTime);
+        yield return new WaitForSeconds(cm_openWaitTime);
         m_loadingSpine.AnimationState.SetAnimation(0, "animation", false);
         m_loadingSpine.AnimationState.Complete += openCloudSpineClean;
     }

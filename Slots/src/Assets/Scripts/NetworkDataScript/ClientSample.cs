@@ -168,7 +168,7 @@ public class ClientSample : MonoBehaviour
     public void onLeaveGameSuccess(SlotsProto.LeaveSlotsGameRes res)
     {
         GameController.Instance.leaveGame();
-        UIManager.Instance.levelGameUI();
+        UIManager.Instance.leaveGameUI();
     }
 
     public void onExpUpdate(SlotsProto.ExpUpdateRes res)
@@ -367,16 +367,16 @@ public class ClientSample : MonoBehaviour
         {
             yield return new WaitForSeconds(cm_waitTime);
 
-            register(GameGlobal.att_playerName, PlayerData.GetFTokenString(), PlayerData.GetFTokenString(), GameGlobal.att_nickName);
+            register(GameGlobal.att_playerName, PlayerData.GetFBTokenString(), PlayerData.GetFBTokenString(), GameGlobal.att_nickName);
         }
     }
 
-    public void register(string name, string passward, string repassward, string nickName)
+    public void register(string name, string password, string repassword, string nickName)
     {
         SlotsProto.RegisterReq req = new SlotsProto.RegisterReq();
         req.m_name = name;
-        req.m_password = passward;
-        req.m_repassword = repassward;
+        req.m_password = password;
+        req.m_repassword = repassword;
         req.m_nickname = nickName;
 
         GameClient.Instance.sendMsgObj(req, (short)req.m_typeID);
@@ -411,9 +411,9 @@ public class ClientSample : MonoBehaviour
         DebugLog_AllPlatform.DebugLog.Log("------ get resp, result: " + responseText);
         if (responseText != null)
         {
-            IDResponse tokeep = JsonConvert.DeserializeObject<IDResponse>(responseText);
+            IDResponse idResponse = JsonConvert.DeserializeObject<IDResponse>(responseText);
 
-            DebugLog_AllPlatform.DebugLog.Log("------ id: " + tokeep.name);
+            DebugLog_AllPlatform.DebugLog.Log("------ id: " + idResponse.name);
         }
         else
         {
@@ -427,9 +427,9 @@ public class ClientSample : MonoBehaviour
         DebugLog_AllPlatform.DebugLog.Log("------ get pic resp, result: " + responseText2);
         if (responseText2 != null)
         {
-            IDResponse tokeep = JsonConvert.DeserializeObject<IDResponse>(responseText2);
+            IDResponse idResponse = JsonConvert.DeserializeObject<IDResponse>(responseText2);
 
-            DebugLog_AllPlatform.DebugLog.Log("------ id: " + tokeep.name);
+            DebugLog_AllPlatform.DebugLog.Log("------ id: " + idResponse.name);
         }
         else
         {

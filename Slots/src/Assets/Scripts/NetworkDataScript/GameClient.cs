@@ -520,7 +520,7 @@ public class GameClient : DmClientByteStreamBase
     }
 
     //心跳超时,LoginClient主动中断连接，等待底层重连LoginServer,当前行为和底层连接断开一样，触发onClosePass()
-    void heatbeatOverTimeProcess()
+    void heartbeatOverTimeProcess()
     {
         m_accumSecForHbOvertime += Time.unscaledDeltaTime;
         if (m_accumSecForHbOvertime >= cm_heartbeatOvertime)
@@ -854,7 +854,7 @@ public class GameClient : DmClientByteStreamBase
     protected override void Update()
     {
         base.Update();
-        heatbeatOverTimeProcess();
+        heartbeatOverTimeProcess();
     }
 
 

@@ -95,7 +95,7 @@ public class RollerGroupII : MonoBehaviour
         return m_state != ERollState.e_idle;
     }
 
-    public void setEnergyProgross(LaoHuJiSpeicalPointSt info)
+    public void setEnergyProgress(LaoHuJiSpeicalPointSt info)
     {
         m_energyProgress.setProgress(info);
     }

@@ -11,12 +11,12 @@ public static class PlayerData
     private static string m_isFirstInOurGamePath = "IsFirstInOurGame";
 
     private static string m_musicPath = "GameMusicState";
-    private static string m_SoundPath = "GameSoundState";
+    private static string m_soundPath = "GameSoundState";
 
     /// <summary>
     /// 获取本地保存的FB token
     /// </summary>
-    public static string GetFTokenString()
+    public static string GetFBTokenString()
     {
         return PlayerPrefs.GetString(m_fbTokenPath);
     }
@@ -116,10 +116,10 @@ public static class PlayerData
 
     public static GameDeclare.ESoundState GetSoundSetting()
     {
-        int intValue = PlayerPrefs.GetInt(m_SoundPath, -1);
+        int intValue = PlayerPrefs.GetInt(m_soundPath, -1);
         if (intValue < 0)
         {
-            PlayerPrefs.SetInt(m_SoundPath, (int)GameDeclare.ESoundState.e_open);
+            PlayerPrefs.SetInt(m_soundPath, (int)GameDeclare.ESoundState.e_open);
             return GameDeclare.ESoundState.e_open;
         }
         else
@@ -130,6 +130,6 @@ public static class PlayerData
 
     public static void SetSoundSetting(GameDeclare.ESoundState state)
     {
-        PlayerPrefs.SetInt(m_SoundPath, (int)state);
+        PlayerPrefs.SetInt(m_soundPath, (int)state);
     }
 }

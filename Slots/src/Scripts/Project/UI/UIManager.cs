@@ -172,9 +172,9 @@ public class UIManager : MonoBehaviour
     /// 设置转动按钮交互情况.
     /// </summary>
     /// <param name="state"></param>
-    public void setPullBtnInteraciveState(bool state)
+    public void setPullBtnInteractiveState(bool state)
     {
-        m_gamePlayUI.setPullBtnInteraciveState(state);
+        m_gamePlayUI.setPullBtnInteractiveState(state);
     }
 
     /// <summary>
@@ -338,7 +338,7 @@ public class UIManager : MonoBehaviour
     /// <returns></returns>
     public int getElmCountByType(SlotsProto.ELaoHuJiElementType type)
     {
-        return m_kinchenUI.getElmCountByCount(type);
+        return m_kinchenUI.getElmCountByType(type);
     }
 
     /// <summary>
@@ -429,7 +429,7 @@ public class UIManager : MonoBehaviour
     {
         GameGlobal.att_updateElmInfoReqType = EUpdateElmInfoReqType.e_none;
         m_storageUI.gameObject.SetActive(false);
-        m_kinchenUI.showFireReaminShow();
+        m_kinchenUI.showFireRemainShow();
     }
 
     /// <summary>
@@ -561,7 +561,7 @@ public class UIManager : MonoBehaviour
 
         m_disConnectUI.gameObject.SetActive(true);
         m_disConnectUI.initTip(type);
-        setPullBtnInteraciveState(false);
+        setPullBtnInteractiveState(false);
     }
 
     /// <summary>
@@ -570,7 +570,7 @@ public class UIManager : MonoBehaviour
     public void closeDisConnectUI()
     {
         m_disConnectUI.gameObject.SetActive(false);
-        setPullBtnInteraciveState(true);
+        setPullBtnInteractiveState(true);
     }
 
     System.Collections.IEnumerator waitPullRod()
@@ -662,7 +662,7 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// 关闭游戏界面，回到主界面.
     /// </summary>
-    public void levelGameUI()
+    public void leaveGameUI()
     {
         UIManager.Instance.openLoadingUI();
         StartCoroutine(backToMainWait());
